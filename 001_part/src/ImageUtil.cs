@@ -1,0 +1,99 @@
+/*
+ * Shows remote images in UI Image components and caches them on disk. setPicture looks for a file
+ * under persistentDataPath/ImageCache named by the URL's hash code. If the file is missing, it
+ * downloads the image, saves it as PNG and shows it; otherwise it loads the saved file through a
+ * file URI. Both paths run as coroutines on this component.
+ */
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ImageUtil: MonoBehaviour
+{
+    /// <summary>
+    /// Set in Awake, so the most recently woken instance is the one reached through this field.
+    /// </summary>
+    public static ImageUtil imageUtil;
+
+    public string path
+    {
+        get
+        {
+            return Application.persistentDataPath + "/ImageCache/";
+        }
+    }
+    void Awake()
+    {
+        imageUtil = this;
+    }
+
+    /**
+     * 设置图片显示
+     * */
+    public void setPicture(string url, Image image )
+    {
+        if (!Directory.Exists(Application.persistentDataPath + "/ImageCache/"))
+        {
+            Directory.CreateDirectory(Application.persistentDataPath + "/ImageCache/");
+        }
+        // The same URL always maps to the same file name, so the second request for a URL reads
+        // from disk.
+        if (!File.Exists(path + url.GetHashCode()))
+        {
+            StartCoroutine(DownloadImage(url, image));//下载图片的IEnumerator协程
+        }
+        else
+        {
+            StartCoroutine(LoadLocalImage(url, image)); //从本地加载图片
+        }
+    }
+
+    /**
+     * 下载图片，存放到本地
+     * 类似从一个网址读取一个资源，通常是图片
+     * */
+    IEnumerator DownloadImage(string url, Image image)
+    {
+        // An empty URL ends here before any request, so nothing is written to disk.
+        if (url == "")
+        {
+            yield break;
+        }
+
+        WWW www = new WWW(url);
+        yield return www;
+        Texture2D t2 = www.texture;//加载完成即获取，一张图片纹理，即一张图片对象
+        byte[] bytes = t2.EncodeToPNG();//转换为PNG格式的图片
+        File.WriteAllBytes(path + url.GetHashCode(), bytes); //保存到本地，文件名为：url的hashCode
+        Sprite s = Sprite.Create(t2, new Rect(0, 0, t2.width, t2.height), new Vector2(0f, 0f));
+        // Unity's == treats a destroyed Image as null, so a view closed during the download is
+        // skipped.
+        if(image!=null)
+        {
+           image.sprite = s;
+        }
+    }
+
+    /**
+     * 从本地将文件读取
+     * */
+    IEnumerator LoadLocalImage(string url, Image image)
+    {
+        string uri = "file:///" + path + url.GetHashCode();
+        WWW www = new WWW(uri);
+        yield return www;
+        Texture2D t2 = www.texture;
+        Sprite s = Sprite.Create(t2, new Rect(0, 0, t2.width, t2.height), new Vector2(0f, 0f));
+        image.sprite = s;
+    }
+
+    static List<Sprite> LoadNetUI;
+
+	void OnDestroy()
+    {
+        // Stops any pending download, so its file is not written and its image is not set.
+        StopAllCoroutines();
+    }
+}

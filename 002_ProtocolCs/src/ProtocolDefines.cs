@@ -1,0 +1,4 @@
+public class ProtocolDefines
+{
+	public const int PACKAGE_MAX_LENGTH = 4096;
+}
