@@ -11,7 +11,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using LitJson;
-using kernel;
 
 //每个scene开始执行的类 也是出口
 public class SceneStart : MonoBehaviour {

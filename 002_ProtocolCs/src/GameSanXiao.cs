@@ -9,7 +9,6 @@
  * refresh.
  */
 using DG.Tweening;
-using HotFixReference;
 using ProtocolCs;
 using System;
 using System.Collections.Generic;

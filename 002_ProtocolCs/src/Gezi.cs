@@ -60,7 +60,7 @@ public class GeZi : MonoBehaviour
     /// 设置是否是空格子
     /// </summary>
     /// <param name="value"></param>
-    public void SetIsShow(bool value)
+    public void SetIsShow(bool value = true)
     {
         isShow = value;
     }

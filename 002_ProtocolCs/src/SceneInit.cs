@@ -83,10 +83,10 @@ public class SceneInit
 		string UnId = result["unionid"].ToString();
 
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
-            iPlat = (int)AvatarPlatForm.AVATAR_PLAT_FORM_IOS;
+            iPlat = (int)AvatarPlatForm.PlatIos;
 		else if (Application.platform == RuntimePlatform.Android)
 
-            iPlat = (int)AvatarPlatForm.AVATAR_PLAT_FORM_ANDROID;
+            iPlat = (int)AvatarPlatForm.PlatAndroid;
 
         Dialog.CancelWaiteForDlg();
 

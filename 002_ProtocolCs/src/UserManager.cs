@@ -451,7 +451,7 @@ public class UserManager
     /// </summary>
     private UserManager()
     {
-        app_Id = AppStart.clientAppId;
+        app_Id = (ProtocolCs.AppId)AppStart.clientAppId;
         currVersion = AppStart.currVersion;
         user_self = new User();
         game_mgr = new GameManager();
