@@ -40,6 +40,9 @@ public class AppStart : MonoBehaviour
     public static bool isLocal = true;      //是否本地打包（加载streamingasset下内容）
     public static bool isRelease = false;      //是否release（加载release的编译dll）
     public static bool isDebugLog = false;      //是否打印debug log
+    public static string gameServerHost = "203.0.113.10";     //游戏服务器地址，启动时由设置覆盖
+    public static int gameServerPort = 10501;
+    public static string updateServerHost = "http://update.gameserver.example";     //更新服务器地址，启动时由设置覆盖
 
     public ILRuntime.Runtime.Enviorment.AppDomain myAppDomain;
     public GameObject stGameObject;
@@ -136,11 +139,11 @@ public class AppStart : MonoBehaviour
         string dllFileName = "/hotfixproject.bytes";
         if (iReleaseTarget == ReleaseTarget.RELEASE_TARGET_ONLINE)
         {
-            serverurl = "http://update.gameserver.example/update_dll_demo/dll/android";
+            serverurl = updateServerHost + "/update_dll_demo/dll/android";
         }
         else if (iReleaseTarget == ReleaseTarget.RELEASE_TARGET_PRE)
         {
-            serverurl = "http://update.gameserver.example/update_dll_demo_pre/dll/android";
+            serverurl = updateServerHost + "/update_dll_demo_pre/dll/android";
         }
 
         int dllVersionRemote = 0;

@@ -468,7 +468,7 @@ public class UserManager
         Dialog.ShowWaiteForDlg(3, UserManager.netTimeOutInSec, 0, null);
         DebugLog.Log("开始连接游戏服务器...");
         mainConnection = new NetConnector(new NetHandler());
-        mainConnection.ConnectAsync("203.0.113.10", 10501);
+        mainConnection.ConnectAsync(AppStart.gameServerHost, AppStart.gameServerPort);
     }
 
     /// <summary>

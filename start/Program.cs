@@ -1,0 +1,185 @@
+/*
+ * The start: does the engine's part and no more. It reads settings.json, builds the objects of the
+ * scenes that the code finds (Canvas holding SceneStart, GameLoading/LoadingInfo, GameLoading/Slider,
+ * AnimStart, Main Camera, the DebugCanvas, and the object holding the Java-bridge, voice and debug
+ * components), runs frames and reads typed commands from standard input:
+ *   print | click PATH | type PATH TEXT | toggle PATH | drag PATH DX DY | back | wait SECONDS
+ *   send OBJECT METHOD [ARG]   (a message from the native side, as the engine delivers it)
+ *   quit
+ * PATH is the object's path from its root, as print shows it.
+ */
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using LitJson;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Program
+{
+    public const float FrameTime = 1f / 30f;
+
+    public static void Main(string[] args)
+    {
+        Console.OutputEncoding = Encoding.UTF8;
+        Setup(args.Contains("--remote"));
+        var lines = new BlockingCollection<string>();
+        new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
+        while (!Application.isQuitting)
+        {
+            if (lines.TryTake(out var line))
+            {
+                if (line.Trim() == "quit") break;
+                Console.WriteLine("> " + line);
+                try { Console.Write(Execute(line)); }
+                catch (Exception e) { Console.WriteLine("command failed: " + e.Message); }
+            }
+            else if (lines.IsCompleted) break;
+            Frame();
+            Thread.Sleep((int)(FrameTime * 1000));
+        }
+    }
+
+    /// <summary>Applies the settings and builds the first scene.</summary>
+    public static void Setup(bool remote)
+    {
+        var settings = JsonMapper.ToObject(File.ReadAllText(Path.Combine(Application.dataRoot, "settings.json")));
+        AppStart.gameServerHost = (string)settings["gameServerHost"];
+        AppStart.gameServerPort = (int)settings["gameServerPort"];
+        AppStart.updateServerHost = (string)settings["updateServerHost"];
+        AppStart.isLocal = (bool)settings["isLocal"] && !remote;
+        Directory.CreateDirectory(Application.persistentDataPath);
+        Engine.sceneBuilder = BuildScene;
+        Engine.LoadScene("SceneInit");
+    }
+
+    static void Frame()
+    {
+        try { Engine.Tick(FrameTime); }
+        catch (Exception e) { Console.WriteLine("[exception] " + (e is TargetInvocationException t ? t.InnerException : e)); }
+    }
+
+    /// <summary>The objects of the engine scenes that the code looks for.</summary>
+    static void BuildScene(string name)
+    {
+        if (GameObject.Find("Main Camera") == null)
+        {
+            var cam = new GameObject("Main Camera");
+            cam.AddComponent<Camera>();
+            UnityEngine.Object.DontDestroyOnLoad(cam);
+            UnityEngine.Object.Instantiate(Resources.Load("DebugCanvas")).name = "DebugCanvas";
+            var global = new GameObject("Native");
+            UnityEngine.Object.DontDestroyOnLoad(global);
+            global.AddComponent<LoginByWeChat>();
+            global.AddComponent<GVoiceDemo>();
+            global.AddComponent<AppDebug>();
+        }
+        var canvas = new GameObject("Canvas");
+        canvas.AddComponent<Canvas>();
+        var loading = new GameObject("GameLoading");
+        loading.transform.SetParent(canvas.transform);
+        if (name == "SceneInit")
+        {
+            new GameObject("LoadingInfo").AddComponent<Text>().transform.SetParent(loading.transform);
+            new GameObject("Slider").AddComponent<Slider>().transform.SetParent(loading.transform);
+            var anim = new GameObject("AnimStart");
+            anim.transform.SetParent(canvas.transform);
+            anim.SetActive(false);
+        }
+        else
+        {
+            loading.SetActive(false);
+        }
+        canvas.AddComponent<SceneStart>();
+    }
+
+    static GameObject Need(string path) => GameObject.Find(path) ?? throw new ArgumentException("no active object " + path);
+
+    /// <summary>Runs one typed command and returns what it prints.</summary>
+    public static string Execute(string line)
+    {
+        var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return "";
+        switch (words[0])
+        {
+            case "print": return Screen();
+            case "click":
+                {
+                    var go = Need(words[1]);
+                    var toggle = go.GetComponent<Toggle>();
+                    if (toggle != null) toggle.isOn = !toggle.isOn;
+                    else go.GetComponent<Button>().onClick.Invoke();
+                    return "";
+                }
+            case "toggle": Need(words[1]).GetComponent<Toggle>().isOn ^= true; return "";
+            case "type":
+                Need(words[1]).GetComponent<InputField>().text = string.Join(" ", words.Skip(2));
+                return "";
+            case "drag":
+                {
+                    var trigger = Need(words[1]).GetComponent<EventTrigger>();
+                    Input.mousePosition = Vector3.zero;
+                    trigger.OnPointerDown(new PointerEventData(null));
+                    Input.mousePosition = new Vector3(float.Parse(words[2]), float.Parse(words[3]), 0);
+                    trigger.OnPointerUp(new PointerEventData(null));
+                    return "";
+                }
+            case "back": Input.PressKey(KeyCode.Escape); return "";
+            case "wait": RunFor(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
+            case "send":
+                {
+                    var go = Need(words[1]);
+                    var arg = string.Join(" ", words.Skip(3));
+                    foreach (var c in go.GetComponents<MonoBehaviour>())
+                    {
+                        var m = c.GetType().GetMethod(words[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        if (m != null) { m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { arg }); return ""; }
+                    }
+                    return "no method " + words[2] + " on " + words[1] + "\n";
+                }
+            default: return "unknown command " + words[0] + "\n";
+        }
+    }
+
+    /// <summary>Runs frames for the given seconds of game time, in step with the clock.</summary>
+    public static void RunFor(float seconds)
+    {
+        for (float t = 0; t < seconds; t += FrameTime)
+        {
+            Frame();
+            Thread.Sleep((int)(FrameTime * 1000));
+        }
+    }
+
+    /// <summary>Active objects by path, with their texts and control states.</summary>
+    public static string Screen()
+    {
+        var sb = new StringBuilder();
+        foreach (var root in Engine.AllObjects().Where(g => g.transform.parent == null && g.activeInHierarchy).ToList())
+            Describe(root.transform, root.name, sb);
+        return sb.ToString();
+    }
+
+    static void Describe(Transform t, string path, StringBuilder sb)
+    {
+        var parts = new StringBuilder();
+        var text = t.GetComponent<Text>();
+        if (text != null && text.text != "") parts.Append(" \"" + text.text.Replace("\n", "\\n") + "\"");
+        if (t.GetComponent<Button>() != null) parts.Append(" [button]");
+        var tog = t.GetComponent<Toggle>();
+        if (tog != null) parts.Append(tog.isOn ? " [on]" : " [off]");
+        var slider = t.GetComponent<Slider>();
+        if (slider != null) parts.Append($" [{slider.value:0.##}]");
+        if (t.GetComponent<InputField>() != null) parts.Append(" [input]");
+        if (t.GetComponent<EventTrigger>() != null) parts.Append(" [drag]");
+        bool isCell = t.parent != null && (t.parent.name == "panelGameInit" || t.parent.name == "panelCurrent");
+        if (!isCell) sb.Append(path).Append(parts).Append('\n');
+        foreach (Transform child in t)
+            if (child.gameObject.activeSelf) Describe(child, path + "/" + child.name, sb);
+    }
+}
