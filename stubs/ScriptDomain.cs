@@ -200,7 +200,7 @@ namespace ILRuntime.Runtime.Enviorment
         public Assembly Assembly { get; private set; }
         public DelegateManager DelegateManager { get; } = new DelegateManager();
         public DebugService DebugService { get; } = new DebugService();
-        public readonly Dictionary<Type, CrossBindingAdaptor> adaptors = new Dictionary<Type, CrossBindingAdaptor>();
+        public readonly List<CrossBindingAdaptor> adaptors = new List<CrossBindingAdaptor>();
         public readonly Dictionary<MethodBase, CLRRedirectionDelegate> redirections = new Dictionary<MethodBase, CLRRedirectionDelegate>();
 
         public void LoadAssembly(Stream stream, Stream symbol, Mono.Cecil.Pdb.PdbReaderProvider provider)
@@ -212,7 +212,7 @@ namespace ILRuntime.Runtime.Enviorment
             Assembly = pdb == null ? Assembly.Load(ms.ToArray()) : Assembly.Load(ms.ToArray(), pdb);
         }
 
-        public void RegisterCrossBindingAdaptor(CrossBindingAdaptor adaptor) => adaptors[adaptor.BaseCLRType] = adaptor;
+        public void RegisterCrossBindingAdaptor(CrossBindingAdaptor adaptor) => adaptors.Add(adaptor);
         public void RegisterCLRMethodRedirection(MethodBase method, CLRRedirectionDelegate func) => redirections[method] = func;
 
         public ILRuntime.CLR.TypeSystem.IType ObjectType { get; } = new ILRuntime.CLR.TypeSystem.CLRType(typeof(object));
