@@ -6,7 +6,8 @@
  *   print | click PATH | type PATH TEXT | toggle PATH | drag PATH DX DY | back | wait SECONDS
  *   send OBJECT METHOD [ARG]   (a message from the native side, as the engine delivers it)
  *   quit
- * PATH is the object's path from its root, as print shows it.
+ * PATH is the object's path from its root, as print shows it; a board cell is also named by
+ * its hang and lie, "X,Y", as the board grid that print shows.
  */
 using System;
 using System.Collections.Concurrent;
@@ -122,7 +123,8 @@ public static class Program
                 return "";
             case "drag":
                 {
-                    var trigger = Need(words[1]).GetComponent<EventTrigger>();
+                    var cell = words[1].Contains(',') ? Cells().FirstOrDefault(c => $"{Cell(c, "GetHang")},{Cell(c, "GetLie")}" == words[1]) : null;
+                    var trigger = (cell != null ? cell.gameObject : Need(words[1])).GetComponent<EventTrigger>();
                     Input.mousePosition = Vector3.zero;
                     trigger.OnPointerDown(new PointerEventData(null));
                     Input.mousePosition = new Vector3(float.Parse(words[2]), float.Parse(words[3]), 0);
@@ -178,8 +180,32 @@ public static class Program
         if (t.GetComponent<InputField>() != null) parts.Append(" [input]");
         if (t.GetComponent<EventTrigger>() != null) parts.Append(" [drag]");
         bool isCell = t.parent != null && (t.parent.name == "panelGameInit" || t.parent.name == "panelCurrent");
+        if (t.GetComponents<MonoBehaviour>().Any(c => c.GetType().Name == "GeZi")) return;
         if (!isCell) sb.Append(path).Append(parts).Append('\n');
+        if (t.name == "PanelGame") sb.Append(BoardGrid());
         foreach (Transform child in t)
             if (child.gameObject.activeSelf) Describe(child, path + "/" + child.name, sb);
+    }
+
+    static MonoBehaviour[] Cells() => Engine.AllObjects().Where(g => g.activeInHierarchy)
+        .SelectMany(g => g.GetComponents<MonoBehaviour>()).Where(c => c.GetType().Name == "GeZi").ToArray();
+
+    static object Cell(MonoBehaviour cell, string member) =>
+        cell.GetType().GetProperty(member)?.GetValue(cell) ?? cell.GetType().GetField(member).GetValue(cell);
+
+    /// <summary>The board's tile types by hang (across) and lie (up, lie 6 on top); "." is a hidden tile.</summary>
+    static string BoardGrid()
+    {
+        var grid = new char[7, 7];
+        foreach (var c in Cells())
+            grid[(int)Cell(c, "GetHang"), (int)Cell(c, "GetLie")] = (bool)Cell(c, "isShow") ? (char)('0' + (int)Cell(c, "GetType")) : '.';
+        var sb = new StringBuilder();
+        for (int y = 6; y >= 0; y--)
+        {
+            sb.Append("  lie ").Append(y).Append(" |");
+            for (int x = 0; x < 7; x++) sb.Append(' ').Append(grid[x, y] == 0 ? ' ' : grid[x, y]);
+            sb.Append('\n');
+        }
+        return sb.Append("          hang 0..6\n").ToString();
     }
 }

@@ -140,7 +140,16 @@ namespace UnityEngine.UI
         public class OnChangeEvent : UnityEvent<string> { }
         public OnChangeEvent onValueChanged = new OnChangeEvent();
         string value = "";
-        public Text textComponent => transform.Find("Text")?.GetComponent<Text>();
+        /// <summary>The child label that shows the value: "Text", else the first non-placeholder Text child.</summary>
+        public Text textComponent
+        {
+            get
+            {
+                foreach (Transform child in transform)
+                    if (child.name != "Placeholder" && child.GetComponent<Text>() != null) return child.GetComponent<Text>();
+                return null;
+            }
+        }
         public string text
         {
             get => value;

@@ -73,6 +73,7 @@ public class Lobby : MonoBehaviour
         BtnTiaoZhan.onClick.AddListener(ClickTiaoZhan);
         BtnPaiHang.onClick.AddListener(OnClickPaiHang);
         BtnSetting.onClick.AddListener(OnClickSetting);
+        BtnDuiZhan.onClick.AddListener(ClickDuiZhan);
 
         // Can only hide the button. Nothing in this class shows it again.
         CloseShiMinBtn();
@@ -84,6 +85,7 @@ public class Lobby : MonoBehaviour
         // Called once directly so the values appear before any notify event arrives.
         ShowMoneyChange();
         OnUserInfoBaseNtf();
+        UserManager.GetInstance().UserNoticeGetReq();
     }
 
     public void CloseShiMinBtn()

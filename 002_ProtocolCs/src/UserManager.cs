@@ -37,7 +37,7 @@ public class User
     /// cardID and age are filled only by updateCardID and are not cleared by Init, so they survive
     /// ResetAllInfo.
     /// </summary>
-    private string cardID;
+    private string cardID = "";
     private int age = 0;
 
     public string CardID
