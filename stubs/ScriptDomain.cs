@@ -183,11 +183,11 @@ namespace ILRuntime.Runtime.Enviorment
                 listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, port);
                 listener.Start();
                 Port = port;
-                Accept();
+                System.Threading.Tasks.Task.Run(Accept);
             }
             catch (System.Net.Sockets.SocketException e) { UnityEngine.Debug.LogWarning("debug service: " + e.Message); }
         }
-        async void Accept()
+        async System.Threading.Tasks.Task Accept()
         {
             try { while (true) (await listener.AcceptTcpClientAsync()).Close(); }
             catch (ObjectDisposedException) { }
