@@ -4,7 +4,8 @@
  * AnimStart, Main Camera, the DebugCanvas, and the object holding the Java-bridge, voice and debug
  * components), runs frames and reads typed commands from standard input:
  *   print | click PATH | type PATH TEXT | toggle PATH | drag PATH DX DY | back | wait SECONDS
- *   send OBJECT METHOD [ARG]   (a message from the native side, as the engine delivers it)
+ *   send OBJECT METHOD [ARG...] (a message from the native side, as the engine delivers it, or a
+ *                               call of a component's method; several words are several arguments)
  *   quit
  * PATH is the object's path from its root, as print shows it; a board cell is also named by
  * its hang and lie, "X,Y", as the board grid that print shows.
@@ -54,6 +55,7 @@ public static class Program
         AppStart.gameServerPort = (int)settings["gameServerPort"];
         AppStart.updateServerHost = (string)settings["updateServerHost"];
         AppStart.isLocal = (bool)settings["isLocal"] && !remote;
+        AppStart.isDebugLog = (bool)settings["isDebugLog"];
         Directory.CreateDirectory(Application.persistentDataPath);
         Engine.sceneBuilder = BuildScene;
         Engine.LoadScene("SceneInit");
@@ -114,7 +116,8 @@ public static class Program
                     var go = Need(words[1]);
                     var toggle = go.GetComponent<Toggle>();
                     if (toggle != null) toggle.isOn = !toggle.isOn;
-                    else go.GetComponent<Button>().onClick.Invoke();
+                    else if (go.GetComponent<Button>() is var b && b.enabled && b.interactable) b.onClick.Invoke();
+                    else return "not clickable\n";
                     return "";
                 }
             case "toggle": Need(words[1]).GetComponent<Toggle>().isOn ^= true; return "";
@@ -140,7 +143,10 @@ public static class Program
                     foreach (var c in go.GetComponents<MonoBehaviour>())
                     {
                         var m = c.GetType().GetMethod(words[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                        if (m != null) { m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { arg }); return ""; }
+                        if (m == null) continue;
+                        var ps = m.GetParameters();
+                        m.Invoke(c, ps.Select((p, i) => Convert.ChangeType(ps.Length == 1 ? arg : words[3 + i], p.ParameterType)).ToArray());
+                        return "";
                     }
                     return "no method " + words[2] + " on " + words[1] + "\n";
                 }
@@ -172,7 +178,9 @@ public static class Program
         var parts = new StringBuilder();
         var text = t.GetComponent<Text>();
         if (text != null && text.text != "") parts.Append(" \"" + text.text.Replace("\n", "\\n") + "\"");
-        if (t.GetComponent<Button>() != null) parts.Append(" [button]");
+        var button = t.GetComponent<Button>();
+        if (button != null) parts.Append(button.enabled && button.interactable ? " [button]" : " [button off]");
+        if (t.localPosition != Vector3.zero) parts.Append($" @{t.localPosition.x:0},{t.localPosition.y:0}");
         var tog = t.GetComponent<Toggle>();
         if (tog != null) parts.Append(tog.isOn ? " [on]" : " [off]");
         var slider = t.GetComponent<Slider>();

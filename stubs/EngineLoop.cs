@@ -233,7 +233,8 @@ namespace UnityEngine
                 var line = raw.Trim();
                 if (line == "" || line.StartsWith("#")) continue;
                 var parts = line.Split('|');
-                var head = parts[0].Trim().Split(new[] { ' ' }, 2);
+                var head = Regex.Split(parts[0].Trim(), @"\s+(?=\w+=)", RegexOptions.None);
+                head = new[] { head[0], string.Join(" ", head.Skip(1)) };
                 var path = head[0].Split('/');
                 GameObject go;
                 if (root == null)
@@ -246,7 +247,7 @@ namespace UnityEngine
                 {
                     var parent = path.Length == 2 ? root.transform : root.transform.Find(string.Join("/", path.Skip(1).Take(path.Length - 2)));
                     go = new GameObject(path[path.Length - 1]);
-                    go.transform.SetParent(parent ?? throw new InvalidDataException(file + ": no parent for " + head[0]));
+                    go.transform.SetParent(parent ?? throw new InvalidDataException(file + ": no parent for " + head[0]), false);
                 }
                 foreach (Match m in pair.Matches(head.Length > 1 ? head[1] : ""))
                 {

@@ -1,6 +1,7 @@
 /*
  * Stand-in for DOTween (DG.Tweening): tweens run over the frames that Engine.Tick drives, set
- * their value each frame and call OnComplete at the end. Called members only.
+ * their value each frame and call OnComplete at the end; a tween whose target is destroyed is killed
+ * without completing, as DOTween's safe mode does. Called members only.
  */
 using System;
 using System.Collections.Generic;
@@ -25,11 +26,13 @@ namespace DG.Tweening
         internal bool playing = true, autoKill = true, killed;
         internal Action<float> apply;
         internal TweenCallback onComplete;
+        internal UnityEngine.Object target;
         public bool IsPlaying() => playing && !killed;
         public void Kill(bool complete = false) { killed = true; if (complete) onComplete?.Invoke(); }
         internal void Step(float dt)
         {
             if (!playing || killed) return;
+            if (!ReferenceEquals(target, null) && target == null) { killed = true; return; }
             elapsed += dt;
             float t = duration <= 0 ? 1 : Math.Min(1, elapsed / duration);
             apply?.Invoke(t);
@@ -61,6 +64,7 @@ namespace DG.Tweening
             return DOTween.Add(new Tweener
             {
                 duration = duration,
+                target = target,
                 apply = t =>
                 {
                     if (target.destroyed || target.gameObject.destroyed) return;

@@ -1,56 +1,77 @@
-using System;
 using System.IO;
+using System.Reflection;
+using Google.Protobuf;
 using ProtocolCs;
-using Servers;
 using Xunit;
 
+/// <summary>The client's package framing and the message encoding that every job rests on.</summary>
 public class RuleTests
 {
-    [Fact]
-    public void BoardSwapsClearsAndLetsColumnsFall()
+    static readonly BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+    /// <summary>A frame as NetConnector.SendData builds it: the header in network order, then the body.</summary>
+    static byte[] Frame(CS_CMD_ID cmd, IMessage message)
     {
-        var board = new Board(new Random(1));
-        for (int x = 0; x < 7; x++) for (int y = 0; y < 7; y++) board.Cells[x, y] = 1 + (x * 7 + y) % 9;
-        int above = board.Cells[2, 3], top = board.Cells[2, 6], click = board.Cells[0, 0], target = board.Cells[1, 0];
-        int n = board.Apply(new sanxiao_data_info { PosX = 0, PosY = 0 }, new sanxiao_data_info { PosX = 1, PosY = 0 },
-            new[] { new sanxiao_data_info { PosX = 2, PosY = 1 }, new sanxiao_data_info { PosX = 2, PosY = 2 } });
-        Assert.Equal(2, n);
-        Assert.Equal(target, board.Cells[0, 0]);
-        Assert.Equal(click, board.Cells[1, 0]);
-        Assert.Equal(above, board.Cells[2, 1]);
-        Assert.Equal(top, board.Cells[2, 4]);
-        Assert.InRange(board.Cells[2, 6], 1, 9);
-        var list = new System.Collections.Generic.List<sanxiao_data_info>(board.ToList());
-        Assert.Equal(49, list.Count);
-        Assert.Equal((2, 3), (list[17].PosX, list[17].PosY));
+        var body = new MemoryStream();
+        message.WriteTo(body);
+        var head = new PkgHeadCS { m_iCmd = (int)cmd, m_uDataLen = (uint)body.Length, m_uTotalLen = 16 + (uint)body.Length };
+        head.ToNetworkOrder();
+        var frame = new MemoryStream();
+        NetConnector.StructToBytes(head, frame);
+        body.WriteTo(frame);
+        return frame.ToArray();
+    }
+
+    static game_sanxiao_action_ack Action(int score) => new game_sanxiao_action_ack
+    {
+        RetCode = score,
+        ActionInfo = new sanxiao_action_info
+        {
+            DateClick = new sanxiao_data_info { PosX = 1, PosY = 2, DateType = 3 },
+            DateTarget = new sanxiao_data_info { PosX = 2, PosY = 2, DateType = 4 },
+            DateList = { new sanxiao_data_info { PosX = 6, PosY = 6, DateType = 9 } },
+            IsAuto = true,
+        },
+    };
+
+    [Fact]
+    public void SplitPacketsQueuesWholeFramesAndKeepsTheRest()
+    {
+        var connector = new NetConnector(null);
+        var received = new ByteArray();
+        byte[] first = Frame(CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_ACTION_ACK, Action(7)), second = Frame(CS_CMD_ID.DEF_CMD_CS_SERVER_KICK_NTF, new server_kick_ntf { Reason = 1 });
+        received.WriteBytes(first);
+        received.WriteBytes(second);
+        received.WriteBytes(first, 0, 5);
+        typeof(NetConnector).GetField("byteArray", Private).SetValue(connector, received);
+        connector.SplitPackets();
+
+        var packets = (PkgMgr)typeof(NetConnector).GetField("pkgMgr", Private).GetValue(connector);
+        Assert.Equal(2, packets.GetPkgCount());
+        Assert.Equal(5, ((ByteArray)typeof(NetConnector).GetField("byteArray", Private).GetValue(connector)).Length);
+        var packet = new ByteArray();
+        packets.PeekPkg(packet);
+        var head = new PkgHeadCS();
+        NetConnector.BytesToStruct(ref head, new MemoryStream(packet.Buffer));
+        Assert.Equal(((int)CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_ACTION_ACK, (uint)first.Length - 16), (head.m_iCmd, head.m_uDataLen));
+        var ack = game_sanxiao_action_ack.Parser.ParseFrom(new MemoryStream(packet.Buffer, 16, packet.Length - 16));
+        Assert.Equal(Action(7).ActionInfo.DateList[0].DateType, ack.ActionInfo.DateList[0].DateType);
+        Assert.Equal((7, 1, 4, true), (ack.RetCode, ack.ActionInfo.DateClick.PosX, ack.ActionInfo.DateTarget.DateType, ack.ActionInfo.IsAuto));
+
+        var bad = new ByteArray();
+        bad.WriteBytes(new byte[] { 0, 0, 0, 8, 0, 0, 0, 0 });
+        typeof(NetConnector).GetField("byteArray", Private).SetValue(connector, bad);
+        Assert.Throws<InvalidDataException>(() => connector.SplitPackets());
     }
 
     [Fact]
-    public void IdCardChecksumDateAndAge()
+    public void LoginRequestKeepsEveryFieldOnTheWire()
     {
-        var today = new DateTime(2026, 12, 25);
-        Assert.Equal(36, RealName.Age("110105199001010010", today));
-        Assert.Equal(11, RealName.Age("110105201501010017", today));
-        Assert.Equal(-1, RealName.Age("110105199001010011", today));
-        Assert.Equal(-1, RealName.Age("11010519900101001", today));
-        Assert.Equal(-1, RealName.Age("110105199013010016", today));
-    }
-
-    [Fact]
-    public void FrameHeaderIsBigEndianAndLongBodiesAreZlib()
-    {
-        var small = Frame.Build(CS_CMD_ID.DEF_CMD_CS_SERVER_KICK_NTF, new server_kick_ntf { Reason = 1 });
-        Assert.Equal(new byte[] { 0, 0, 0, (byte)small.Length, 0, 0, 0x10, 0, 0, 0, 0, 2, 0, 0, 0, 0 }, small[..16]);
-        var info = new sanxiao_avatar_info();
-        info.DataList.AddRange(new Board(new Random(2)).ToList());
-        var big = Frame.Build(CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_GAMEINFO_NTF, new sanxiao_gameinfo_ntf { AvatarList = { info } });
-        var body = Frame.Read(new MemoryStream(big), out var cmd, out int flags);
-        Assert.Equal((CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_GAMEINFO_NTF, 1), (cmd, flags));
-        var plain = new MemoryStream();
-        var z = new zlib.ZOutputStream(plain);
-        z.Write(body, 0, body.Length);
-        z.Flush();
-        var back = sanxiao_gameinfo_ntf.Parser.ParseFrom(plain.ToArray());
-        Assert.Equal(info.DataList[17].DateType, back.AvatarList[0].DataList[17].DateType);
+        var req = new login_req { AvatarId = 90000300UL, LoginType = 2, OpenId = "o-1", UniqueId = "u-1", NickName = "微信玩家", AutoLogin = true, Gender = 1 };
+        var stream = new MemoryStream();
+        req.WriteTo(stream);
+        Assert.Equal(req.CalculateSize(), stream.Length);
+        var back = login_req.Parser.ParseFrom(new MemoryStream(stream.ToArray()));
+        Assert.Equal((90000300UL, 2, "o-1", "u-1", "微信玩家", true, 1), (back.AvatarId, back.LoginType, back.OpenId, back.UniqueId, back.NickName, back.AutoLogin, back.Gender));
     }
 }

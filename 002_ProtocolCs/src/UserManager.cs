@@ -246,6 +246,7 @@ public class UserManager
     /// here and read or written through their properties.
     /// </summary>
     private bool canUpdate = true;
+    private float keepLiveTime = 0;
 
     private User user_self = null;
 
@@ -431,7 +432,7 @@ public class UserManager
     /// <summary>
     /// Escape, which Unity also reports for the Android back button, opens the exit confirmation.
     /// The connector's Update is called only while a connection exists and canUpdate is true, so
-    /// setting CanUpdate to false stops those calls.
+    /// setting CanUpdate to false stops those calls and the keep-alive sent every XinTiaoTime seconds.
     /// </summary>
     public void Update()
     {
@@ -442,6 +443,12 @@ public class UserManager
         if (mainConnection != null && canUpdate)
         {
             mainConnection.Update();
+            keepLiveTime += Time.deltaTime;
+            if (keepLiveTime >= CommonText.XinTiaoTime)
+            {
+                keepLiveTime = 0;
+                KeepLiveReq();
+            }
         }
     }
 

@@ -127,6 +127,11 @@ namespace Servers
             lock (this) foreach (var s in sessions.ToArray()) s.Send(CS_CMD_ID.DEF_CMD_CS_SERVER_KICK_NTF, new server_kick_ntf { Reason = reason });
         }
 
+        public void Drop()
+        {
+            lock (this) foreach (var s in sessions.ToArray()) s.Close();
+        }
+
         internal void Closed(Session session) { lock (this) sessions.Remove(session); }
 
         /// <summary>Finds or makes the player of a login; null when the login is refused.</summary>

@@ -17,6 +17,8 @@ namespace Servers
         readonly NetworkStream stream;
         Player player;
 
+        public void Close() => client.Close();
+
         public Session(GameServer server, TcpClient client)
         {
             this.server = server; this.client = client; stream = client.GetStream();
@@ -210,7 +212,7 @@ namespace Servers
             t.Stat = 2;
             p.TotalScore += t.Score;
             Session s = p.Session;
-            if (s == null) return;
+            if (s == null || s.player != p) return;
             s.Send(CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_GAME_RESULT_NTF, new sanxiao_game_result_ntf
             {
                 Tableid = t.Id, GameEndType = (int)GameEndType.Normal,
