@@ -233,7 +233,7 @@ namespace UnityEngine
                 var line = raw.Trim();
                 if (line == "" || line.StartsWith("#")) continue;
                 var parts = line.Split('|');
-                var head = Regex.Split(parts[0].Trim(), @"\s+(?=\w+=)", RegexOptions.None);
+                var head = Regex.Split(parts[0].Trim(), @"\s+(?=\w+=)");
                 head = new[] { head[0], string.Join(" ", head.Skip(1)) };
                 var path = head[0].Split('/');
                 GameObject go;
