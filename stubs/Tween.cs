@@ -67,7 +67,6 @@ namespace DG.Tweening
                 target = target,
                 apply = t =>
                 {
-                    if (target.destroyed || target.gameObject.destroyed) return;
                     if (!begun) { start = get(); begun = true; }
                     set(Vector3.Lerp(start, end, t));
                 }
@@ -82,7 +81,7 @@ namespace DG.Tweening
         public static Tweener DOLocalRotate(this Transform target, Vector3 end, float duration, RotateMode mode = RotateMode.Fast)
         {
             Vector3 start = target.localEulerAngles;
-            return DOTween.Add(new Tweener { duration = duration, apply = t => { if (!target.destroyed) target.localEulerAngles = start + end * t; } });
+            return DOTween.Add(new Tweener { duration = duration, target = target, apply = t => target.localEulerAngles = start + end * t });
         }
     }
 
