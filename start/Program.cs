@@ -56,6 +56,7 @@ public static class Program
         AppStart.updateServerHost = (string)settings["updateServerHost"];
         AppStart.isLocal = (bool)settings["isLocal"] && !remote;
         AppStart.isDebugLog = (bool)settings["isDebugLog"];
+        Application.platform = Enum.Parse<RuntimePlatform>((string)settings["platform"]);
         Directory.CreateDirectory(Application.persistentDataPath);
         Engine.sceneBuilder = BuildScene;
         Engine.LoadScene("SceneInit");
@@ -201,12 +202,15 @@ public static class Program
     static object Cell(MonoBehaviour cell, string member) =>
         cell.GetType().GetProperty(member)?.GetValue(cell) ?? cell.GetType().GetField(member).GetValue(cell);
 
-    /// <summary>The board's tile types by hang (across) and lie (up, lie 6 on top); "." is a hidden tile.</summary>
+    /// <summary>The board's tile types by hang (across) and lie (up, lie 6 on top); "." is a hidden tile,
+    /// "*" a tile still moving or scaling to its place.</summary>
     static string BoardGrid()
     {
         var grid = new char[7, 7];
         foreach (var c in Cells())
-            grid[(int)Cell(c, "GetHang"), (int)Cell(c, "GetLie")] = (bool)Cell(c, "isShow") ? (char)('0' + (int)Cell(c, "GetType")) : '.';
+            grid[(int)Cell(c, "GetHang"), (int)Cell(c, "GetLie")] = !(bool)Cell(c, "isShow") ? '.'
+                : c.transform.position != (Vector3)Cell(c, "GetPosInit") || c.transform.localScale != Vector3.one ? '*'
+                : (char)('0' + (int)Cell(c, "GetType"));
         var sb = new StringBuilder();
         for (int y = 6; y >= 0; y--)
         {

@@ -14,7 +14,7 @@ using Xunit.Sdk;
 public class Game : IDisposable
 {
     static readonly string Folder = Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "hotfix");
-    public readonly GameServer Server = new GameServer(10601, 6, "http://127.0.0.1:10681", Folder, 2);
+    public readonly GameServer Server = new GameServer(10601, 20, "http://127.0.0.1:10681", Folder, 2);
     readonly UpdateServer update = new UpdateServer(10681, Folder, 2);
 
     public Game()
@@ -38,12 +38,20 @@ public class ByName : ITestCaseOrderer
 }
 
 [TestCaseOrderer("ByName", "tests")]
-public class JobTests : IClassFixture<Game>
+public class JobTests : IClassFixture<Game>, IDisposable
 {
     const string Login = "Canvas/pnl_Login/", Lobby = "Canvas/pnl_Lobby/Panel/", Dlg = "Canvas/Dlg_Common(Clone)/Background/";
+    const string Setting = "Canvas/Dlg_Setting(Clone)/Image/", Back = "Canvas/pnl_Game/BtnBack";
     readonly Game game;
 
     public JobTests(Game game) { this.game = game; }
+
+    /// <summary>A job that ends at a table leaves it, and the platform is the start's again.</summary>
+    public void Dispose()
+    {
+        Application.platform = RuntimePlatform.LinuxPlayer;
+        if (GameObject.Find(Back)) Until(Lobby + "BtnTiaoZhan", 300, "click " + Back);
+    }
 
     static string Do(params string[] lines)
     {
@@ -51,15 +59,30 @@ public class JobTests : IClassFixture<Game>
         return Program.Screen();
     }
 
-    static string GuestLogin(string number, string seconds = "2") =>
-        Do("type " + Login + "InputField " + number, "click " + Login + "btn_LoginVisit", "wait " + seconds);
+    /// <summary>Types the lines, then runs frames, one at least, until the screen shows what is awaited,
+    /// at most the given number of frames (30 a second); returns that screen.</summary>
+    static string Until(Func<string, bool> shown, int frames = 300, params string[] lines)
+    {
+        string screen = Do(lines);
+        for (int i = 0; i == 0 || i < frames && !shown(screen); i++)
+        {
+            Program.RunFor(Program.FrameTime);
+            screen = Program.Screen();
+        }
+        Assert.True(shown(screen), "not shown within " + frames + " frames:\n" + screen);
+        return screen;
+    }
+
+    static string Until(string text, int frames = 300, params string[] lines) => Until(s => s.Contains(text), frames, lines);
+
+    static string GuestLogin(string number) => Do("type " + Login + "InputField " + number, "click " + Login + "btn_LoginVisit");
+
+    static bool NoPopup(string screen) => !screen.Contains("dlg_popup");
 
     [Fact]
     public void J01_StartLoadsScriptAndBundlesToTheLoginScreen()
     {
-        string screen = Do("wait 3");
-        Assert.Contains(Login + "btn_LoginVisit [button]", screen);
-        Assert.Contains(Login + "Image/togXieYi [off]", screen);
+        Assert.Contains(Login + "Image/togXieYi [off]", Until(Login + "btn_LoginVisit [button]", 600));
     }
 
     [Fact]
@@ -74,10 +97,11 @@ public class JobTests : IClassFixture<Game>
     [Fact]
     public void J03_GuestLoginChecksTheNumberAndShowsTheLobby()
     {
-        Assert.Contains("游客登录码必须大于 90000001", GuestLogin("", "0.2"));
-        Assert.Contains("游客登录码必须大于 90000001", GuestLogin("90000000", "0.2"));
-        string lobby = GuestLogin("90000300");
-        Assert.Contains("NickName \"游客90000300\"", lobby);
+        Assert.Contains("游客登录码必须大于 90000001", GuestLogin(""));
+        Until(NoPopup);
+        Assert.Contains("游客登录码必须大于 90000001", GuestLogin("90000000"));
+        GuestLogin("90000300");
+        string lobby = Until("NickName \"游客90000300\"");
         Assert.Contains("Coin/Image/TxtCoin \"1000\"", lobby);
         Assert.Contains("Diamond/Image/Text \"100\"", lobby);
     }
@@ -85,70 +109,90 @@ public class JobTests : IClassFixture<Game>
     [Fact]
     public void J04_RankingPagesSlide()
     {
-        Assert.Contains("Mask/PanelDefault @-963,0", Do("click " + Lobby + "BtnPaiHang", "wait 0.2", "click Canvas/PaiHang(Clone)/ImgBg/Mask/ImgCtr/Btnleft", "wait 1"));
+        Until("Btnleft", 300, "click " + Lobby + "BtnPaiHang");
+        Until("Mask/PanelDefault @-963,0", 300, "click Canvas/PaiHang(Clone)/ImgBg/Mask/ImgCtr/Btnleft");
         Assert.DoesNotContain("PaiHang(Clone)", Do("click Canvas/PaiHang(Clone)/ImgBg/BtnClose"));
     }
 
     [Fact]
     public void J05_RealNameIsNeededAndTheIdCardChecked()
     {
-        Assert.Contains("未实名认证，无法开始游戏。", Do("click " + Lobby + "BtnTiaoZhan", "wait 1"));
+        Until("未实名认证，无法开始游戏。", 300, "click " + Lobby + "BtnTiaoZhan");
         const string dlg = "Canvas/Dlg_ShiMingRenZhen(Clone)/Image/";
-        string Verify(string id)
+        void Verify(string id, string answer)
         {
-            string screen = Do("type " + dlg + "Panel/ID " + id, "click " + dlg + "QieHuanZhangHao", "wait 0.5");
-            Do("wait 1.6");
-            return screen;
+            Until(answer, 300, "type " + dlg + "Panel/ID " + id, "click " + dlg + "QieHuanZhangHao");
+            Until(NoPopup);
         }
-        Do("click " + Dlg + "ButtonOK", "click " + Lobby + "BtnShiMin", "type " + dlg + "Panel/Name 张三");
-        Assert.Contains("您输入的身份证位数不够", Verify("1101051990"));
-        Assert.Contains("身份证号不合法", Verify("110105199013010016"));
-        Assert.Contains("身份证号不合法", Verify("110105199001010011"));
-        Assert.Contains("认证成功", Verify("110105199001010010"));
+        Until(dlg + "Panel/Name", 300, "click " + Dlg + "ButtonOK", "click " + Lobby + "BtnShiMin");
+        Do("type " + dlg + "Panel/Name 张三");
+        Verify("1101051990", "您输入的身份证位数不够");
+        Verify("110105199013010016", "身份证号不合法");
+        Verify("110105199001010011", "身份证号不合法");
+        Verify("110105199001010010", "认证成功");
     }
 
     [Fact]
     public void J06_PlayClearsARunRefreshesAndEndsWithTheResult()
     {
-        string game = Do("click " + Lobby + "BtnTiaoZhan", "wait 1");
-        for (int i = 0; i < 10 && (game.Contains(" .") || Grid(game) != Grid(Do("wait 0.3"))); i++) game = Do("wait 0.3");
-        var swap = FindSwap(game);
+        string board = Until(Still, 600, "click " + Lobby + "BtnTiaoZhan");
+        var swap = FindSwap(board);
         Assert.NotNull(swap);
         var (x, y, dx, dy) = swap.Value;
-        string after = Do($"drag {x},{y} {dx * 50} {dy * 50}", "wait 1");
-        Assert.True(Coin(after) > Coin(game));
+        Until(s => Coin(s) > Coin(board) && Still(s), 600, $"drag {x},{y} {dx * 50} {dy * 50}");
         Assert.Contains("确定消耗10钻石刷新？", Do("click Canvas/pnl_Game/BtnFresh"));
-        string refreshed = Do("click " + Dlg + "ButtonOK", "wait 0.5");
-        Assert.Contains("刷新成功!", refreshed);
-        Assert.Contains("DiamondTxt \"90\"", refreshed);
-        Assert.Contains("TxtScore \"得分:", Do("wait 5"));
-        Assert.Contains(Lobby + "BtnTiaoZhan", Do("click Canvas/pnl_Game/ImgOutBg/Image/BtnOutRoom", "wait 1"));
+        Assert.Contains("DiamondTxt \"90\"", Until("刷新成功!", 300, "click " + Dlg + "ButtonOK"));
+        Until("TxtScore \"得分:", 900);
+        Until(Lobby + "BtnTiaoZhan", 300, "click Canvas/pnl_Game/ImgOutBg/Image/BtnOutRoom");
+    }
+
+    [Fact]
+    public void J07_AwayFromAGameOnAPhoneAndBackBringsTheGameBack()
+    {
+        Application.platform = RuntimePlatform.Android;
+        string board = Until(Still, 600, "click " + Lobby + "BtnTiaoZhan");
+        Until(_ => game.Server.Find(90000300)?.Table?.Away == true, 300, "send Canvas OnApplicationFocus False");
+        var canvas = GameObject.Find("Canvas");
+        Assert.Equal(Grid(board), Grid(Until(s => !canvas && Still(s), 600, "send Canvas OnApplicationFocus True")));
     }
 
     static string Grid(string screen) => string.Join("\n", Regex.Matches(screen, @"lie \d \|.*").Select(m => m.Value));
 
     static int Coin(string screen) => int.TryParse(Regex.Match(screen, "CoinTxt \"([0-9]+)\"").Groups[1].Value, out int coin) ? coin : 0;
 
-    /// <summary>A swap of two neighbours, read off the printed grid, that makes a run of three.</summary>
-    static (int, int, int, int)? FindSwap(string screen)
+    /// <summary>The board's tiles read off the printed grid, by hang and lie.</summary>
+    static char[,] Tiles(string screen)
     {
         var t = new char[7, 7];
         foreach (Match m in Regex.Matches(screen, @"lie (\d) \|((?: \S){7})"))
             for (int x = 0; x < 7; x++) t[x, m.Groups[1].Value[0] - '0'] = m.Groups[2].Value[2 * x + 1];
-        bool Run()
-        {
-            for (int a = 0; a < 7; a++)
-                for (int b = 0; b + 2 < 7; b++)
-                    if (t[a, b] == t[a, b + 1] && t[a, b] == t[a, b + 2] || t[b, a] == t[b + 1, a] && t[b, a] == t[b + 2, a]) return true;
-            return false;
-        }
+        return t;
+    }
+
+    static bool Run(char[,] t)
+    {
+        for (int a = 0; a < 7; a++)
+            for (int b = 0; b + 2 < 7; b++)
+                if (t[a, b] == t[a, b + 1] && t[a, b] == t[a, b + 2] || t[b, a] == t[b + 1, a] && t[b, a] == t[b + 2, a]) return true;
+        return false;
+    }
+
+    /// <summary>The board whole and at rest: no hidden or moving tile, no run left to clear and no
+    /// request waiting for its answer.</summary>
+    static bool Still(string screen) =>
+        Regex.Matches(screen, @"lie \d \|( [1-9]){7}\n").Count == 7 && !screen.Contains("Dlg_Loading") && !Run(Tiles(screen));
+
+    /// <summary>A swap of two neighbours, read off the printed grid, that makes a run of three.</summary>
+    static (int, int, int, int)? FindSwap(string screen)
+    {
+        var t = Tiles(screen);
         for (int x = 0; x < 7; x++)
             for (int y = 0; y < 7; y++)
                 foreach (var (dx, dy) in new[] { (1, 0), (0, 1) })
                 {
                     if (x + dx > 6 || y + dy > 6) continue;
                     (t[x, y], t[x + dx, y + dy]) = (t[x + dx, y + dy], t[x, y]);
-                    bool run = Run();
+                    bool run = Run(t);
                     (t[x, y], t[x + dx, y + dy]) = (t[x + dx, y + dy], t[x, y]);
                     if (run) return (x, y, dx, dy);
                 }
@@ -156,40 +200,53 @@ public class JobTests : IClassFixture<Game>
     }
 
     [Fact]
-    public void J07_LostConnectionReconnectsAndAKickEndsTheSession()
+    public void J08_LostConnectionReconnectsAndAKickEndsTheSession()
     {
         game.Server.Drop();
-        Assert.Contains("网络不佳，重新连接服务器", Do("wait 1"));
-        Assert.Contains("NickName \"游客90000300\"", Do("click " + Dlg + "ButtonOK", "wait 2"));
+        Until("网络不佳，重新连接服务器");
+        var canvas = GameObject.Find("Canvas");
+        Until(s => !canvas && s.Contains("NickName \"游客90000300\""), 300, "click " + Dlg + "ButtonOK");
         game.Server.Kick(1);
-        string kicked = Do("wait 1");
-        Assert.Contains("用户在其他地方登录！", kicked);
-        Assert.Contains("您被踢下线，请重新登陆！", kicked);
-        Assert.Contains(Login + "btn_LoginVisit", Do("click " + Dlg + "ButtonOK", "wait 3"));
+        Until(s => s.Contains("用户在其他地方登录！") && s.Contains("您被踢下线，请重新登陆！"));
+        Until(Login + "btn_LoginVisit", 300, "click " + Dlg + "ButtonOK");
     }
 
     [Fact]
-    public void J08_WeChatLoginAndShareThroughTheJavaBridge()
+    public void J09_WeChatLoginAndShareThroughTheJavaBridge()
     {
-        string lobby = Do("send Canvas GetNickName 微信玩家", "send Canvas GetUserInfo {\"openid\":\"o-1\",\"unionid\":\"u-1\",\"sex\":1,\"headimgurl\":\"\"}", "wait 2");
-        Assert.Contains("NickName \"微信玩家\"", lobby);
+        Until("NickName \"微信玩家\"", 300, "send Canvas GetNickName 微信玩家", "send Canvas GetUserInfo {\"openid\":\"o-1\",\"unionid\":\"u-1\",\"sex\":1,\"headimgurl\":\"\"}");
         Do("send Native EclipseShareText 来玩 0");
         Assert.Contains(AndroidJavaObject.calls, c => c.EndsWith("ShareText(UnityEngine.AndroidJavaObject, 来玩, 0)"));
     }
 
     [Fact]
-    public void J09_SettingsAreKeptAndSwitchAccountGoesBackToLogin()
+    public void J10_PhoneGuestNumberIsMadeOnceAndKeptAfterARestart()
     {
-        const string dlg = "Canvas/Dlg_Setting(Clone)/Image/";
-        Assert.Contains(dlg + "Panel/Music [on]", Do("click " + Lobby + "BtnSetting", "wait 0.2"));
-        Do("toggle " + dlg + "Panel/Music", "click " + dlg + "Back");
-        Assert.Equal(0, PlayerPrefs.GetInt("AudioMusic", 1));
-        Assert.Contains(dlg + "Panel/Music [off]", Do("click " + Lobby + "BtnSetting", "wait 0.2"));
-        Assert.Contains(Login + "btn_LoginVisit", Do("click " + dlg + "BtnQieHuan", "wait 3"));
+        Application.platform = RuntimePlatform.Android;
+        string Restart()
+        {
+            Until(Setting + "BtnQieHuan", 300, "click " + Lobby + "BtnSetting");
+            string login = Until(Login + "btn_LoginVisit", 600, "click " + Setting + "BtnQieHuan");
+            Assert.DoesNotContain(Login + "InputField", login);
+            return Until(Lobby + "NickName", 300, "click " + Login + "btn_LoginVisit");
+        }
+        string first = Restart();
+        Assert.Contains("NickName \"游客" + PlayerPrefs.GetString("LoginNumber") + "\"", first);
+        Assert.Equal(Regex.Match(first, "NickName.*").Value, Regex.Match(Restart(), "NickName.*").Value);
     }
 
     [Fact]
-    public void J10_DebugPanelShowsAndClearsTheLog()
+    public void J11_SettingsAreKeptAndSwitchAccountGoesBackToLogin()
+    {
+        Until(Setting + "Panel/Music [on]", 300, "click " + Lobby + "BtnSetting");
+        Do("toggle " + Setting + "Panel/Music", "click " + Setting + "Back");
+        Assert.Equal(0, PlayerPrefs.GetInt("AudioMusic", 1));
+        Until(Setting + "Panel/Music [off]", 300, "click " + Lobby + "BtnSetting");
+        Until(Login + "btn_LoginVisit", 600, "click " + Setting + "BtnQieHuan");
+    }
+
+    [Fact]
+    public void J12_DebugPanelShowsAndClearsTheLog()
     {
         Assert.Contains("Content/Text \"", Do("click DebugCanvas/dlg_debug/btn_debug"));
         Assert.Contains("Content/Text \"[调试信息]\\n\"", Do("click DebugCanvas/dlg_debug/scroll_view/btn_clear"));
@@ -197,31 +254,33 @@ public class JobTests : IClassFixture<Game>
     }
 
     [Fact]
-    public void J11_VoiceIsRecordedUploadedDownloadedAndPlayed()
+    public void J13_VoiceIsRecordedUploadedDownloadedAndPlayed()
     {
-        Do("send Native Click_btnStartRecord 1 1 0 0", "send Native Click_btnStopRecord", "wait 0.2");
-        string id = Directory.GetFiles(Path.Combine(Application.persistentDataPath, "voice_store")).Select(Path.GetFileName).Single();
-        Do("send Native Click_btnDownloadFile " + id, "wait 0.2");
-        Assert.Equal(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "recording.dat")),
-            File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "download.dat")));
+        string store = Path.Combine(Application.persistentDataPath, "voice_store"), download = Path.Combine(Application.persistentDataPath, "download.dat");
+        Until(_ => Directory.Exists(store) && Directory.GetFiles(store).Length == 1, 300, "send Native Click_btnStartRecord 1 1 0 0", "send Native Click_btnStopRecord");
+        Until(_ => File.Exists(download), 300, "send Native Click_btnDownloadFile " + Path.GetFileName(Directory.GetFiles(store).Single()));
+        Assert.Equal(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "recording.dat")), File.ReadAllBytes(download));
     }
 
     [Fact]
-    public void J12_RemoteUpdateDownloadsTheNewerScript()
+    public void J14_RemoteUpdateDownloadsTheNewerScript()
     {
         GuestLogin("90000300");
+        Until(Lobby + "BtnSetting");
+        Until(Setting + "BtnQieHuan", 300, "click " + Lobby + "BtnSetting");
         AppStart.isLocal = false;
-        Assert.Contains(Login + "btn_LoginVisit", Do("click " + Lobby + "BtnSetting", "wait 0.2", "click Canvas/Dlg_Setting(Clone)/Image/BtnQieHuan", "wait 4"));
+        Until(Login + "btn_LoginVisit", 900, "click " + Setting + "BtnQieHuan");
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "hotfixproject.bytes")));
         Assert.True(Directory.GetFiles(Path.Combine(Application.persistentDataPath, "ab")).Length >= 4);
     }
 
     [Fact]
-    public void J13_BackKeyAsksBeforeExit()
+    public void J15_BackKeyAsksBeforeExit()
     {
-        Assert.Contains("确定要退出游戏吗？", Do("back", "wait 0.2"));
+        Until("确定要退出游戏吗？", 300, "back");
         Assert.DoesNotContain("确定要退出游戏吗？", Do("click " + Dlg + "ButtonCancel"));
-        Do("back", "wait 0.2", "click " + Dlg + "ButtonOK");
+        Until("确定要退出游戏吗？", 300, "back");
+        Do("click " + Dlg + "ButtonOK");
         Assert.True(Application.isQuitting);
     }
 }

@@ -191,6 +191,7 @@ public class NetHandler : INetCallback
 			return;
 		}
 		case CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_READY_ACK:
+		case CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_AWAY_ACK:
 		{
 			Dialog.CancelWaiteForDlg((int)m_iCmd);
 			return;

@@ -132,6 +132,8 @@ namespace Servers
             lock (this) foreach (var s in sessions.ToArray()) s.Close();
         }
 
+        public Player Find(ulong id) { lock (this) return players.TryGetValue(id, out var p) ? p : null; }
+
         internal void Closed(Session session) { lock (this) sessions.Remove(session); }
 
         /// <summary>Finds or makes the player of a login; null when the login is refused.</summary>

@@ -82,6 +82,7 @@ namespace Servers
                 case CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_AWAY_REQ:
                     var away = game_table_away_req.Parser.ParseFrom(body);
                     if (player?.Table != null) player.Table.Away = away.IsAway;
+                    Console.WriteLine("player " + player?.Id + " away: " + away.IsAway);
                     Send(CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_AWAY_ACK, null);
                     break;
                 case CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_LEAVE_REQ:
@@ -107,6 +108,7 @@ namespace Servers
         void Login(login_req req)
         {
             Player p = server.Login(req);
+            Console.WriteLine("login type " + req.LoginType + " from " + (AvatarPlatForm)req.PlatformCurr + ": " + (p == null ? "refused" : "player " + p.Id));
             if (p == null)
             {
                 Send(CS_CMD_ID.DEF_CMD_CS_AVATAR_LOGIN_ACK, new login_ack { RetCode = 1, IsAutoLogin = req.AutoLogin });
@@ -213,6 +215,8 @@ namespace Servers
             p.TotalScore += t.Score;
             Session s = p.Session;
             if (s == null || s.player != p) return;
+            // The ended table goes first, so that no table state follows the result that the player leaves.
+            s.SendGame(-1, false, 0);
             s.Send(CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_GAME_RESULT_NTF, new sanxiao_game_result_ntf
             {
                 Tableid = t.Id, GameEndType = (int)GameEndType.Normal,
@@ -223,7 +227,6 @@ namespace Servers
                 Tableid = t.Id,
                 TotalList = { new sanxiao_result_total_info { AvatarPos = 0, AvatarId = p.Id, Score = p.TotalScore } },
             });
-            s.SendGame(-1, false, 0);
         }
 
         sanxiao_avatar_info User(SanXiaoActionType action, sanxiao_action_info info)
