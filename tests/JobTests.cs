@@ -79,6 +79,13 @@ public class JobTests : IClassFixture<Game>, IDisposable
 
     static bool NoPopup(string screen) => !screen.Contains("dlg_popup");
 
+    /// <summary>Settings, then switch account: the start scene again, up to the login screen.</summary>
+    static string SwitchAccount(int frames = 600)
+    {
+        Until(Setting + "BtnQieHuan", 300, "click " + Lobby + "BtnSetting");
+        return Until(Login + "btn_LoginVisit", frames, "click " + Setting + "BtnQieHuan");
+    }
+
     [Fact]
     public void J01_StartLoadsScriptAndBundlesToTheLoginScreen()
     {
@@ -225,9 +232,7 @@ public class JobTests : IClassFixture<Game>, IDisposable
         Application.platform = RuntimePlatform.Android;
         string Restart()
         {
-            Until(Setting + "BtnQieHuan", 300, "click " + Lobby + "BtnSetting");
-            string login = Until(Login + "btn_LoginVisit", 600, "click " + Setting + "BtnQieHuan");
-            Assert.DoesNotContain(Login + "InputField", login);
+            Assert.DoesNotContain(Login + "InputField", SwitchAccount());
             return Until(Lobby + "NickName", 300, "click " + Login + "btn_LoginVisit");
         }
         string first = Restart();
@@ -267,9 +272,8 @@ public class JobTests : IClassFixture<Game>, IDisposable
     {
         GuestLogin("90000300");
         Until(Lobby + "BtnSetting");
-        Until(Setting + "BtnQieHuan", 300, "click " + Lobby + "BtnSetting");
         AppStart.isLocal = false;
-        Until(Login + "btn_LoginVisit", 900, "click " + Setting + "BtnQieHuan");
+        SwitchAccount(900);
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "hotfixproject.bytes")));
         Assert.True(Directory.GetFiles(Path.Combine(Application.persistentDataPath, "ab")).Length >= 4);
     }
