@@ -86,9 +86,32 @@ public class JobTests : IClassFixture<Game>, IDisposable
         return Until(Login + "btn_LoginVisit", frames, "click " + Setting + "BtnQieHuan");
     }
 
+    /// <summary>Whether something on this machine accepts connections on the port.</summary>
+    static bool Listening(int port)
+    {
+        try { using (new System.Net.Sockets.TcpClient("127.0.0.1", port)) return true; }
+        catch (System.Net.Sockets.SocketException) { return false; }
+    }
+
     [Fact]
     public void J01_StartLoadsScriptAndBundlesToTheLoginScreen()
     {
+        // The start as the README runs it, with its settings (debug off), before this game opens its debug port.
+        var info = new System.Diagnostics.ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", "start.dll")
+        { WorkingDirectory = AppContext.BaseDirectory, RedirectStandardInput = true, RedirectStandardOutput = true };
+        info.Environment["GAME_PERSISTENT"] = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N"));
+        using (var start = System.Diagnostics.Process.Start(info))
+        {
+            var started = new System.Threading.ManualResetEventSlim();
+            start.OutputDataReceived += (_, e) => { if (e.Data == "App Start OK") started.Set(); };
+            start.BeginOutputReadLine();
+            try
+            {
+                Assert.True(started.Wait(TimeSpan.FromMinutes(2)), "the start did not load its script");
+                Assert.False(Listening(56000));
+            }
+            finally { start.Kill(); }
+        }
         Assert.Contains(Login + "Image/togXieYi [off]", Until(Login + "btn_LoginVisit [button]", 600));
     }
 
@@ -147,6 +170,8 @@ public class JobTests : IClassFixture<Game>, IDisposable
         Assert.NotNull(swap);
         var (x, y, dx, dy) = swap.Value;
         Until(s => Coin(s) > Coin(board) && Still(s), 600, $"drag {x},{y} {dx * 50} {dy * 50}");
+        Assert.Contains(Dlg + "ButtonCancel [button]", Do("click Canvas/pnl_Game/BtnFresh"));
+        Assert.Contains("DiamondTxt \"100\"", Do("click " + Dlg + "ButtonCancel"));
         Assert.Contains("确定消耗10钻石刷新？", Do("click Canvas/pnl_Game/BtnFresh"));
         Assert.Contains("DiamondTxt \"90\"", Until("刷新成功!", 300, "click " + Dlg + "ButtonOK"));
         Until("TxtScore \"得分:", 900);
@@ -160,7 +185,12 @@ public class JobTests : IClassFixture<Game>, IDisposable
         string board = Until(Still, 600, "click " + Lobby + "BtnTiaoZhan");
         Until(_ => game.Server.Find(90000300)?.Table?.Away == true, 300, "send Canvas OnApplicationFocus False");
         var canvas = GameObject.Find("Canvas");
-        Assert.Equal(Grid(board), Grid(Until(s => !canvas && Still(s), 600, "send Canvas OnApplicationFocus True")));
+        string back = Until(s => !canvas && Still(s), 600, "send Canvas OnApplicationFocus True");
+        Assert.Equal(Grid(board), Grid(back));
+        var (x, y, dx, dy) = FindSwap(back).Value;
+        canvas = GameObject.Find("Canvas");
+        Until(s => Coin(s) > Coin(back) && Still(s), 600, $"drag {x},{y} {dx * 50} {dy * 50}");
+        Assert.True(canvas, "the game scene was loaded again after a move");
     }
 
     static string Grid(string screen) => string.Join("\n", Regex.Matches(screen, @"lie \d \|.*").Select(m => m.Value));
@@ -256,6 +286,7 @@ public class JobTests : IClassFixture<Game>, IDisposable
         Assert.Contains("Content/Text \"", Do("click DebugCanvas/dlg_debug/btn_debug"));
         Assert.Contains("Content/Text \"[调试信息]\\n\"", Do("click DebugCanvas/dlg_debug/scroll_view/btn_clear"));
         Assert.DoesNotContain("scroll_view", Do("click DebugCanvas/dlg_debug/scroll_view/btn_close"));
+        Assert.True(Listening(56000));
     }
 
     [Fact]
@@ -276,6 +307,16 @@ public class JobTests : IClassFixture<Game>, IDisposable
         SwitchAccount(900);
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "hotfixproject.bytes")));
         Assert.True(Directory.GetFiles(Path.Combine(Application.persistentDataPath, "ab")).Length >= 4);
+        // A bundle file lost after its update: the start shows the failure instead of hanging on the last step.
+        string bundle = Path.Combine(Application.persistentDataPath, "ab", "hot_audiocommon.bytes");
+        File.Move(bundle, bundle + ".away");
+        GuestLogin("90000300");
+        Until(Lobby + "BtnSetting");
+        Until(Setting + "BtnQieHuan", 300, "click " + Lobby + "BtnSetting");
+        Until("LoadingInfo \"关联资源 [4] 失败\"", 900, "click " + Setting + "BtnQieHuan");
+        File.Move(bundle + ".away", bundle);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("SceneInit");
+        Until(Login + "btn_LoginVisit", 900);
     }
 
     [Fact]
@@ -283,8 +324,12 @@ public class JobTests : IClassFixture<Game>, IDisposable
     {
         Until("确定要退出游戏吗？", 300, "back");
         Assert.DoesNotContain("确定要退出游戏吗？", Do("click " + Dlg + "ButtonCancel"));
-        Until("确定要退出游戏吗？", 300, "back");
-        Do("click " + Dlg + "ButtonOK");
+        // The exit question over the refresh question: its OK leaves the game and spends nothing on a refresh.
+        GuestLogin("90000300");
+        Until(Lobby + "BtnTiaoZhan");
+        Until(Still, 600, "click " + Lobby + "BtnTiaoZhan");
+        Until("确定要退出游戏吗？", 300, "click Canvas/pnl_Game/BtnFresh", "back");
+        Assert.DoesNotContain("Dlg_Loading", Do("click " + Dlg + "ButtonOK"));
         Assert.True(Application.isQuitting);
     }
 }

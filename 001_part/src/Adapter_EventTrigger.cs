@@ -98,10 +98,10 @@ public class Adapter_EventTrigger : CrossBindingAdaptor
 				// The same one-slot array is reused for every call and keeps the last event data
 				// after the call returns.
 				p1[0] = eventData;
-				appdomain.Invoke (mTestVirtual, instance, p1);
-				// This reset is not in a finally block, so an exception from the script leaves the
-				// flag set and later callbacks go to the base implementation.
-				isTestVirtualInvoking = false;
+				// The reset is in a finally block, so an exception from the script does not leave the
+				// flag set and send later callbacks to the base implementation.
+				try { appdomain.Invoke (mTestVirtual, instance, p1); }
+				finally { isTestVirtualInvoking = false; }
 			} else
 				base.OnBeginDrag (eventData);
         }
@@ -114,8 +114,8 @@ public class Adapter_EventTrigger : CrossBindingAdaptor
 			if (mTestVirtual != null && !isTestVirtualInvoking) {
 				isTestVirtualInvoking = true;
 				p1[0] = eventData;
-				appdomain.Invoke (mTestVirtual, instance, p1);
-				isTestVirtualInvoking = false;
+				try { appdomain.Invoke (mTestVirtual, instance, p1); }
+				finally { isTestVirtualInvoking = false; }
 			} else
 				base.OnDrag (eventData);
         }
@@ -128,8 +128,8 @@ public class Adapter_EventTrigger : CrossBindingAdaptor
 			if (mTestVirtual != null && !isTestVirtualInvoking) {
 				isTestVirtualInvoking = true;
 				p1[0] = eventData;
-				appdomain.Invoke (mTestVirtual, instance, p1);
-				isTestVirtualInvoking = false;
+				try { appdomain.Invoke (mTestVirtual, instance, p1); }
+				finally { isTestVirtualInvoking = false; }
 			} else
 				base.OnEndDrag (eventData);
         }
@@ -142,8 +142,8 @@ public class Adapter_EventTrigger : CrossBindingAdaptor
 			if (mTestVirtual != null && !isTestVirtualInvoking) {
 				isTestVirtualInvoking = true;
 				p1[0] = eventData;
-				appdomain.Invoke (mTestVirtual, instance, p1);
-				isTestVirtualInvoking = false;
+				try { appdomain.Invoke (mTestVirtual, instance, p1); }
+				finally { isTestVirtualInvoking = false; }
 			} else
 				base.OnPointerClick (eventData);
         }
@@ -156,8 +156,8 @@ public class Adapter_EventTrigger : CrossBindingAdaptor
 			if (mTestVirtual != null && !isTestVirtualInvoking) {
 				isTestVirtualInvoking = true;
 				p1[0] = eventData;
-				appdomain.Invoke (mTestVirtual, instance, p1);
-				isTestVirtualInvoking = false;
+				try { appdomain.Invoke (mTestVirtual, instance, p1); }
+				finally { isTestVirtualInvoking = false; }
 			} else
 				base.OnPointerDown (eventData);
         }
@@ -170,8 +170,8 @@ public class Adapter_EventTrigger : CrossBindingAdaptor
 			if (mTestVirtual != null && !isTestVirtualInvoking) {
 				isTestVirtualInvoking = true;
 				p1[0] = eventData;
-				appdomain.Invoke (mTestVirtual, instance, p1);
-				isTestVirtualInvoking = false;
+				try { appdomain.Invoke (mTestVirtual, instance, p1); }
+				finally { isTestVirtualInvoking = false; }
 			} else
 				base.OnPointerEnter (eventData);
         }
@@ -184,8 +184,8 @@ public class Adapter_EventTrigger : CrossBindingAdaptor
 			if (mTestVirtual != null && !isTestVirtualInvoking) {
 				isTestVirtualInvoking = true;
 				p1[0] = eventData;
-				appdomain.Invoke (mTestVirtual, instance, p1);
-				isTestVirtualInvoking = false;
+				try { appdomain.Invoke (mTestVirtual, instance, p1); }
+				finally { isTestVirtualInvoking = false; }
 			} else
 				base.OnPointerExit (eventData);
         }
@@ -198,8 +198,8 @@ public class Adapter_EventTrigger : CrossBindingAdaptor
 			if (mTestVirtual != null && !isTestVirtualInvoking) {
 				isTestVirtualInvoking = true;
 				p1[0] = eventData;
-				appdomain.Invoke (mTestVirtual, instance, p1);
-				isTestVirtualInvoking = false;
+				try { appdomain.Invoke (mTestVirtual, instance, p1); }
+				finally { isTestVirtualInvoking = false; }
 			} else
 				base.OnPointerUp (eventData);
         }
@@ -216,8 +216,8 @@ public class Adapter_EventTrigger : CrossBindingAdaptor
 			if (mTestVirtual != null && !isTestVirtualInvoking) {
 				isTestVirtualInvoking = true;
 				p1[0] = eventData;
-				appdomain.Invoke (mTestVirtual, instance, p1);
-				isTestVirtualInvoking = false;
+				try { appdomain.Invoke (mTestVirtual, instance, p1); }
+				finally { isTestVirtualInvoking = false; }
 			} else
 				base.OnSelect (eventData);
         }
@@ -230,8 +230,8 @@ public class Adapter_EventTrigger : CrossBindingAdaptor
 			if (mTestVirtual != null && !isTestVirtualInvoking) {
 				isTestVirtualInvoking = true;
 				p1[0] = eventData;
-				appdomain.Invoke (mTestVirtual, instance, p1);
-				isTestVirtualInvoking = false;
+				try { appdomain.Invoke (mTestVirtual, instance, p1); }
+				finally { isTestVirtualInvoking = false; }
 			} else
 				base.OnUpdateSelected (eventData);
         }

@@ -243,8 +243,10 @@ public class AppStart : MonoBehaviour
                         sliderLoadingInfo.value = 1;
                         isDone = true;
                         byte[] dll = webClient.downloadHandler.data;
-                        File.WriteAllBytes(dllVersionPath, dllversion);
+                        // The code goes first: a version file written only after it keeps a failed
+                        // write from matching the remote version and skipping the next download.
                         File.WriteAllBytes(Application.persistentDataPath + dllFileName, dll);
+                        File.WriteAllBytes(dllVersionPath, dllversion);
                         DebugLog.Log("脚本更新成功，请稍等...");
                         txtLoadingInfo.text = "脚本更新成功，请稍等...";
                         webClient.Dispose();
@@ -352,7 +354,12 @@ public class AppStart : MonoBehaviour
         if (!isStart)
         {
             InitializeILRuntime();
-            myAppDomain.DebugService.StartDebugService(56000);
+            // The debug service lets a debugger attach to the interpreter, so only a debug launch
+            // opens its port.
+            if (isDebugLog)
+            {
+                myAppDomain.DebugService.StartDebugService(56000);
+            }
         }
         DebugLog.Log("App Start OK");
         isStart = true;

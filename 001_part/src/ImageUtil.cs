@@ -64,15 +64,27 @@ public class ImageUtil: MonoBehaviour
 
         WWW www = new WWW(url);
         yield return www;
+        // A failed download saves and shows nothing, so the next request fetches the URL again.
+        if (www.error != null)
+        {
+            www.Dispose();
+            yield break;
+        }
         Texture2D t2 = www.texture;//加载完成即获取，一张图片纹理，即一张图片对象
+        www.Dispose();
         byte[] bytes = t2.EncodeToPNG();//转换为PNG格式的图片
         File.WriteAllBytes(path + url.GetHashCode(), bytes); //保存到本地，文件名为：url的hashCode
         Sprite s = Sprite.Create(t2, new Rect(0, 0, t2.width, t2.height), new Vector2(0f, 0f));
         // Unity's == treats a destroyed Image as null, so a view closed during the download is
-        // skipped.
+        // skipped and its texture and sprite are released.
         if(image!=null)
         {
-           image.sprite = s;
+           ReplaceSprite(image, s);
+        }
+        else
+        {
+            Destroy(s);
+            Destroy(t2);
         }
     }
 
@@ -85,11 +97,34 @@ public class ImageUtil: MonoBehaviour
         WWW www = new WWW(uri);
         yield return www;
         Texture2D t2 = www.texture;
+        www.Dispose();
+        // As in DownloadImage, a view destroyed while the file loads gets no sprite.
+        if (image == null)
+        {
+            Destroy(t2);
+            yield break;
+        }
         Sprite s = Sprite.Create(t2, new Rect(0, 0, t2.width, t2.height), new Vector2(0f, 0f));
-        image.sprite = s;
+        ReplaceSprite(image, s);
     }
 
-    static List<Sprite> LoadNetUI;
+    /// <summary>
+    /// Sprites made here, with their textures. One that an image shows is released when the image
+    /// gets the next one, so showing images again and again does not keep every texture.
+    /// </summary>
+    static List<Sprite> LoadNetUI = new List<Sprite>();
+
+    static void ReplaceSprite(Image image, Sprite s)
+    {
+        Sprite old = image.sprite;
+        if (old != null && LoadNetUI.Remove(old))
+        {
+            Destroy(old.texture);
+            Destroy(old);
+        }
+        LoadNetUI.Add(s);
+        image.sprite = s;
+    }
 
 	void OnDestroy()
     {

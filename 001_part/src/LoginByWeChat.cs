@@ -135,7 +135,7 @@ public class LoginByWeChat : MonoBehaviour
         byte[] btye = www.texture.EncodeToPNG();
 
         string Url = Application.persistentDataPath;
-        Url += @"Icon";
+        Url += @"/Icon";
         // Every run writes the same file name, so a later share replaces the icon of an earlier
         // one.
         System.IO.File.WriteAllBytes(Url, btye);
@@ -159,7 +159,7 @@ public class LoginByWeChat : MonoBehaviour
         byte[] btye = www.texture.EncodeToPNG();
         string mFileName = Application.persistentDataPath;
 
-        mFileName += @"Icon";
+        mFileName += @"/Icon";
 
         System.IO.File.WriteAllBytes(mFileName, btye);
 
@@ -216,6 +216,7 @@ public class LoginByWeChat : MonoBehaviour
            // Yields one more frame so the pixel copy and the PNG encoding fall in separate frames.
            yield return 0;
         byte[] bytes = texture.EncodeToPNG();
+        Destroy(texture);
         // Reuses one fixed path, so each capture replaces the previous screenshot before Java
         // reads it.
         System.IO.File.WriteAllBytes(imagePath, bytes);
@@ -323,6 +324,7 @@ public class LoginByWeChat : MonoBehaviour
         texture.Apply();
         yield return 0;
         byte[] bytes = texture.EncodeToPNG();
+        Destroy(texture);
         System.IO.File.WriteAllBytes(imagePath, bytes);
         DebugLog.Log("分享图片");
 
@@ -401,6 +403,7 @@ public class LoginByWeChat : MonoBehaviour
         texture.Apply();
         yield return 0;
         byte[] bytes = texture.EncodeToPNG();
+        Destroy(texture);
         System.IO.File.WriteAllBytes(imagePath, bytes);
         DebugLog.Log("分享图片");
         // Passes the screenshot path together with AppKeyCN and AppSecretCN.
@@ -435,6 +438,7 @@ public class LoginByWeChat : MonoBehaviour
         texture.Apply();
         yield return 0;
         byte[] bytes = texture.EncodeToPNG();
+        Destroy(texture);
         System.IO.File.WriteAllBytes(imagePath, bytes);
         Debug.Log("分享图片");
         // SharePicXL takes only the image path, with no share type or keys.
@@ -561,6 +565,7 @@ public class LoginByWeChat : MonoBehaviour
         screenShot.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         screenShot.Apply();
         byte[] bytes = screenShot.EncodeToPNG();
+        Destroy(screenShot);
         System.IO.File.WriteAllBytes(mFileName, bytes);
     }
     /// <summary>
@@ -590,7 +595,7 @@ public class LoginByWeChat : MonoBehaviour
         WWW www = new WWW(ShareBigPicURL);
         yield return www;
         byte[] btye = www.texture.EncodeToPNG();
-        string mFileName = Application.persistentDataPath + "Icon";
+        string mFileName = Application.persistentDataPath + "/Icon";
 
         System.IO.File.WriteAllBytes(mFileName, btye);
 
@@ -611,7 +616,7 @@ public class LoginByWeChat : MonoBehaviour
         yield return www;
         byte[] btye = www.texture.EncodeToPNG();
         Debug.Log("下载完成");
-        string mFileName = Application.persistentDataPath + "Icon.png";
+        string mFileName = Application.persistentDataPath + "/Icon.png";
 
         System.IO.File.WriteAllBytes(mFileName, btye);
 

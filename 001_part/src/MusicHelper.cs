@@ -3,8 +3,8 @@
  * PlayerPrefs. The sources sit on a persistent object named Global. The static constructor creates
  * that object; adding the component runs Awake, which adds the sources and resets defaults, and
  * Start then applies saved volumes. GetInstance returns a component only when the static
- * constructor itself made the object. The toggles save 0.5 or 0 under the keys Start reads, while
- * the numeric setters save under other keys.
+ * constructor itself made the object. The toggles save 0.5 or 0, and the numeric setters the value
+ * they are given, under the keys Start reads.
  */
 using UnityEngine;
 
@@ -193,7 +193,7 @@ public class MusicHelper : MonoBehaviour
             return;
         m_AudioBackGroundSource.volume = value;
         audioBackGroundVolume = value;
-        PlayerPrefs.SetFloat("AudioBackGroundVolume", value);
+        PlayerPrefs.SetFloat("AudioMusic", value);
 
     }
 
@@ -244,6 +244,6 @@ public class MusicHelper : MonoBehaviour
             return;
         m_AudioEffectSource.volume = value;
         audioSourceEffect = value;
-        PlayerPrefs.SetFloat("AudioSourceEffect", value);
+        PlayerPrefs.SetFloat("AudioYinXiao", value);
     }
 }

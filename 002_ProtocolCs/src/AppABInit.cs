@@ -245,16 +245,27 @@ public class AppABInit : MonoBehaviour
 
             // Yielding an object that is not a yield instruction just waits one frame.
             yield return ab;
+            // A missing or unreadable file gives no bundle: the failure is shown on the loading
+            // screen and loading stops, as for a bundle without its root prefab below.
+            if (ab == null)
+            {
+                DebugLog.LogError(string.Format("关联资源 [{0}] 失败", i + 1));
+                txtLoadingInfo.text = string.Format("关联资源 [{0}] 失败", i + 1);
+                yield break;
+            }
             GameObject objAsset = ab.LoadAsset<GameObject>(strABName);
             if (objAsset == null)
             {
                 // Ends the whole coroutine early: IsABInitFinish stays false, the loading screen
-                // stays up and the login scene is not loaded.
+                // stays up and the login scene is not loaded. The bundle is unloaded first, so
+                // that a later load of it can succeed.
+                ab.Unload(false);
                 yield break;
             }
             GameObject objInstance = GameObject.Instantiate<GameObject>(objAsset);
             if (objInstance == null)
             {
+                ab.Unload(false);
                 yield break;
             }
 

@@ -5,7 +5,8 @@
  * it reveals its spinner, and when fTimeout seconds have passed in total it destroys itself and
  * runs the timeout callback. CancelWaiteForDlg kills whichever stage is running and removes the
  * overlay, and ReConnect wires that cancel to a button. Static fields hold the live message,
- * reconnect and loading instances, so repeat calls reuse the first two and ignore the third.
+ * reconnect and loading instances, so repeat calls reuse the first two, replacing their handlers,
+ * and ignore the third.
  */
 using System;
 using UnityEngine;
@@ -157,9 +158,10 @@ public class Dialog : Singleton<Dialog>
     }
 
     /// <summary>
-    /// Builds the Dlg_Common instance on first use and reuses it while it exists, only replacing
-    /// its text and adding click handlers. Either button destroys the dialog before calling its
-    /// delegate, so the delegate can open a new message without clashing.
+    /// Builds the Dlg_Common instance on first use and reuses it while it exists, replacing its
+    /// text, its click handlers and its buttons, so a click runs only the latest call's delegate.
+    /// Either button destroys the dialog before calling its delegate, so the delegate can open a
+    /// new message without clashing.
     /// </summary>
     public static void ShowMessage(string message, Canvas parent = null, System.Action okDelegate = null, DialogButton buttons
         = DialogButton.OK, System.Action cancelDelegate = null, DialogEffect effects = DialogEffect.None)
@@ -195,6 +197,7 @@ public class Dialog : Singleton<Dialog>
 
         Component buttonOK = prefabMessage.transform.Find("Background/ButtonOK").GetComponent<Button>();
         Transform eventOK = buttonOK.transform;
+        buttonOK.GetComponent<Button>().onClick.RemoveAllListeners();
         buttonOK.GetComponent<Button>().onClick.AddListener(delegate ()
         {
             DestroyImmediate(prefabMessage);
@@ -204,16 +207,19 @@ public class Dialog : Singleton<Dialog>
         });
 
         Button buttonCancel = prefabMessage.transform.Find("Background/ButtonCancel").GetComponent<Button>();
+        buttonCancel.onClick.RemoveAllListeners();
         switch (buttons)
         {
             // A lone OK button is moved to x = 0 to centre it and Cancel is hidden; any value
-            // other than OK behaves like OKCancel.
+            // other than OK behaves like OKCancel, with both buttons where the prefab has them.
             case DialogButton.OK:
                 eventOK.localPosition = new Vector3(0, eventOK.localPosition.y, eventOK.localPosition.z);
                 buttonCancel.gameObject.SetActive(false);
                 break;
             case DialogButton.OKCancel:
             default:
+                eventOK.localPosition = LoadedObject.GetObjCommon("Dlg_Common").transform.Find("Background/ButtonOK").localPosition;
+                buttonCancel.gameObject.SetActive(true);
                 buttonCancel.onClick.AddListener(delegate ()
                 {
                     DestroyImmediate(prefabMessage);
@@ -227,7 +233,7 @@ public class Dialog : Singleton<Dialog>
     /// <summary>
     /// Loads Dlg_Connect from Resources rather than through LoadedObject, and clears AppStart's
     /// QieHuanDengLu flag when an AppStart exists. Both buttons destroy the dialog and then run
-    /// their callbacks.
+    /// the latest call's callbacks.
     /// </summary>
     public static void ShowConnect(System.Action btnOK = null, System.Action btnCancel = null)
     {
@@ -245,6 +251,7 @@ public class Dialog : Singleton<Dialog>
             AppStart.instance.QieHuanDengLu = false;
         }
 
+        prefabConect.transform.Find("BG/Ok").GetComponent<Button>().onClick.RemoveAllListeners();
         prefabConect.transform.Find("BG/Ok").GetComponent<Button>().onClick.AddListener(delegate ()
         {
             //断线重连后触发的事件, 也暂定为确定事件
@@ -254,6 +261,7 @@ public class Dialog : Singleton<Dialog>
                 btnOK();
         });
 
+        prefabConect.transform.Find("BG/Cancel").GetComponent<Button>().onClick.RemoveAllListeners();
         prefabConect.transform.Find("BG/Cancel").GetComponent<Button>().onClick.AddListener(delegate ()
         {
 

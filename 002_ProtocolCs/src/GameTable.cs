@@ -206,9 +206,10 @@ public class GameTable
             }
         }
 
-        // Loads the game scene when the server marks the local seat as re-entering. The first test
-        // stops a match when both values are -1.
-        if (posReEnter != -1 && PosReEnter == posSelfUser)
+        // Loads the game scene when this notification's base info marks the local seat as
+        // re-entering; later notifications without base info keep the stored seat but load
+        // nothing. The -1 test stops a match when both values are -1.
+        if (gameInfoNotify.BaseInfo != null && posReEnter != -1 && PosReEnter == posSelfUser)
         {
             // 回到牌桌
             SceneInit.LoadScene(SceneInit.SceneType.SCENE_TYPE_GAME);

@@ -155,11 +155,15 @@ public class Lobby : MonoBehaviour
     {
         WWW www = new WWW(url);
         yield return www;
+        // A failed download keeps the current avatar.
         if (www.error != null)
         {
             DebugLog.Log("下载错误:" + www.error);
+            www.Dispose();
+            yield break;
         }
         Texture2D texture = www.texture;
+        www.Dispose();
         // The sprite covers the whole texture with a centred pivot: a 132×132 image gives Rect(0,
         // 0, 132, 132).
         Sprite s = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));

@@ -225,11 +225,12 @@ public class Login : MonoBehaviour
     public void OnClickLoginTemp()
     {
         MusicHelper.GetInstance().PlayEffect("common_click", 0, 0);
-        // Reads the field's visible label text, and sends it only if it is non-empty and at least
-        // 90000001.
-        if (LoginNumber.text != "" && ulong.Parse(LoginNumber.text) >= 90000001)
+        // Reads the field's visible label text, and sends it only if it is a number of at least
+        // 90000001; anything else, such as letters or a number too large, gets the popup.
+        ulong number;
+        if (LoginNumber.text != "" && ulong.TryParse(LoginNumber.text, out number) && number >= 90000001)
         {
-            UserManager.GetInstance().UserLoginTmpReq(ulong.Parse(LoginNumber.text));
+            UserManager.GetInstance().UserLoginTmpReq(number);
         }
         else
         {

@@ -639,7 +639,6 @@ public class UserManager
         stLogin.HeadUrl = head_url;
         stLogin.AppIdCurr = (int)app_Id;
         stLogin.AutoLogin = false;
-        stLogin.PlatformCurr = (int)GetPlatFormCurr();
 
         MemoryStream stStream = new MemoryStream();
         stLogin.WriteTo(stStream);
