@@ -79,11 +79,11 @@ public class JobTests : IClassFixture<Game>, IDisposable
 
     static bool NoPopup(string screen) => !screen.Contains("dlg_popup");
 
-    /// <summary>Settings, then switch account: the start scene again, up to the login screen.</summary>
-    static string SwitchAccount(int frames = 600)
+    /// <summary>Settings, then switch account: the start scene again, up to what is awaited (the login screen).</summary>
+    static string SwitchAccount(int frames = 600, string awaited = Login + "btn_LoginVisit")
     {
         Until(Setting + "BtnQieHuan", 300, "click " + Lobby + "BtnSetting");
-        return Until(Login + "btn_LoginVisit", frames, "click " + Setting + "BtnQieHuan");
+        return Until(awaited, frames, "click " + Setting + "BtnQieHuan");
     }
 
     /// <summary>Whether something on this machine accepts connections on the port.</summary>
@@ -312,8 +312,7 @@ public class JobTests : IClassFixture<Game>, IDisposable
         File.Move(bundle, bundle + ".away");
         GuestLogin("90000300");
         Until(Lobby + "BtnSetting");
-        Until(Setting + "BtnQieHuan", 300, "click " + Lobby + "BtnSetting");
-        Until("LoadingInfo \"关联资源 [4] 失败\"", 900, "click " + Setting + "BtnQieHuan");
+        SwitchAccount(900, "LoadingInfo \"关联资源 [4] 失败\"");
         File.Move(bundle + ".away", bundle);
         UnityEngine.SceneManagement.SceneManager.LoadScene("SceneInit");
         Until(Login + "btn_LoginVisit", 900);
