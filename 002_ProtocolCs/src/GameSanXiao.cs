@@ -199,16 +199,16 @@ public class GameSanXiao : MonoBehaviour
         ActionInfo = new sanxiao_action_info();
         // Children are taken in hierarchy order; TwoPosSet reads index hang * 7 + lie from these
         // lists, so each panel needs at least 49 children laid out in that order.
-        Transform transform2 = base.transform.Find("pnl_Game/panelGameInit");
-        for (int l = 0; l < transform2.childCount; l++)
+        Transform anchorPanel = base.transform.Find("pnl_Game/panelGameInit");
+        for (int l = 0; l < anchorPanel.childCount; l++)
         {
-            InitPosVec3.Add(transform2.GetChild(l));
+            InitPosVec3.Add(anchorPanel.GetChild(l));
         }
 
-        transform2 = base.transform.Find("pnl_Game/panelCurrent");
-        for (int m = 0; m < transform2.childCount; m++)
+        anchorPanel = base.transform.Find("pnl_Game/panelCurrent");
+        for (int m = 0; m < anchorPanel.childCount; m++)
         {
-            GameStartPosVec3.Add(transform2.GetChild(m));
+            GameStartPosVec3.Add(anchorPanel.GetChild(m));
         }
 
         GeZiParent = base.transform.Find("pnl_Game/PanelGame");
@@ -241,22 +241,22 @@ public class GameSanXiao : MonoBehaviour
         TwoPosSet();
         for (int i = 0; i < gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo.Count; i++)
         {
-            GameObject gameObject = PoolManager.GetInstance().GetGameObject("GeZi", GeZiParent);
-            gameObject.gameObject.SetActive(value: true);
-            gameObject.transform.localScale = Vector3.one;
-            gameObject.transform.position = InitPos[gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[i].PosX, gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[i].PosY].position;
+            GameObject geZiObject = PoolManager.GetInstance().GetGameObject("GeZi", GeZiParent);
+            geZiObject.gameObject.SetActive(value: true);
+            geZiObject.transform.localScale = Vector3.one;
+            geZiObject.transform.position = InitPos[gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[i].PosX, gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[i].PosY].position;
             // The loop variable is copied so each completion callback sees its own index, not the
             // final loop value.
             int index = i;
-            gameObject.transform.DOMove(GameStartPos[gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[i].PosX, gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[i].PosY].position, AnimSpeedDown).OnComplete(delegate
+            geZiObject.transform.DOMove(GameStartPos[gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[i].PosX, gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[i].PosY].position, AnimSpeedDown).OnComplete(delegate
             {
                 if (index == gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo.Count - 1)
                 {
                     DelectGeZi();
                 }
             });
-            gameObject.AddComponent<GeZi>();
-            GeZi component = gameObject.GetComponent<GeZi>();
+            geZiObject.AddComponent<GeZi>();
+            GeZi component = geZiObject.GetComponent<GeZi>();
             component.SetGeZiHangLieNumber(gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[i].PosX, gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[i].PosY);
             int dateType = gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[i].DateType;
             component.SetTag(dateType, GeZiColor[dateType - 1], GeZiSpriteList[dateType - 1]);
@@ -387,9 +387,9 @@ public class GameSanXiao : MonoBehaviour
                 GameUser gameUser = gameTable.GameUsers[arr[j]];
                 ShowUserInfo(gameUser);
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                DebugLog.Log(ex2.ToString());
+                DebugLog.Log(ex.ToString());
             }
         }
     }
@@ -448,13 +448,13 @@ public class GameSanXiao : MonoBehaviour
         {
             for (int j = 0; j < ShuSpace; j++)
             {
-                GameObject gameObject = PoolManager.GetInstance().GetGameObject("GeZi", GeZiParent);
-                gameObject.gameObject.SetActive(value: true);
-                gameObject.transform.localScale = Vector3.one;
-                gameObject.transform.position = InitPos[i, j].position;
-                gameObject.transform.position = GameStartPos[i, j].position;
-                gameObject.AddComponent<GeZi>();
-                GeZi component = gameObject.GetComponent<GeZi>();
+                GameObject geZiObject = PoolManager.GetInstance().GetGameObject("GeZi", GeZiParent);
+                geZiObject.gameObject.SetActive(value: true);
+                geZiObject.transform.localScale = Vector3.one;
+                geZiObject.transform.position = InitPos[i, j].position;
+                geZiObject.transform.position = GameStartPos[i, j].position;
+                geZiObject.AddComponent<GeZi>();
+                GeZi component = geZiObject.GetComponent<GeZi>();
                 component.SetGeZiHangLieNumber(i, j);
                 dateType = gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[i * ShuSpace + j].DateType;
                 component.SetTag(dateType, GeZiColor[dateType - 1], GeZiSpriteList[dateType - 1]);
@@ -476,22 +476,22 @@ public class GameSanXiao : MonoBehaviour
     {
         if (TimeRemain > 60)
         {
-            int num = TimeRemain / 60;
-            int num2 = TimeRemain % 60;
-            TxtReMain.text = string.Format("{0:00}:{1:00}", num, num2);
+            int minutes = TimeRemain / 60;
+            int seconds = TimeRemain % 60;
+            TxtReMain.text = string.Format("{0:00}:{1:00}", minutes, seconds);
         }
         else
         {
             TxtReMain.text = $"00:{TimeRemain:D2}";
         }
 
-        // num3 is time used, so the bar works out to TimeRemain / TimeRemainTotal: 30 left of 120
+        // timeUsed is time gone, so the bar works out to TimeRemain / TimeRemainTotal: 30 left of 120
         // gives 1 - 90/120 = 0.25. A total of zero or less shows a full bar and avoids dividing by
         // zero.
-        float num3 = (float)gameTable.TimeRemainTotal - (float)TimeRemain;
+        float timeUsed = (float)gameTable.TimeRemainTotal - TimeRemain;
         if (gameTable.TimeRemainTotal > 0)
         {
-            TimeBar.value = 1f - num3 / (float)gameTable.TimeRemainTotal;
+            TimeBar.value = 1f - timeUsed / gameTable.TimeRemainTotal;
         }
         else
         {
@@ -647,7 +647,6 @@ public class GameSanXiao : MonoBehaviour
         List<GeZi> list = new List<GeZi>();
         for (int i = 0; i < horizontaiLines.Count; i++)
         {
-            _ = horizontaiLines[i].GetType;
             if (!list.Contains(horizontaiLines[i]))
             {
                 list.Add(horizontaiLines[i]);
@@ -656,15 +655,14 @@ public class GameSanXiao : MonoBehaviour
 
         for (int j = 0; j < verticalLines.Count; j++)
         {
-            _ = verticalLines[j].GetType;
             if (!list.Contains(verticalLines[j]))
             {
                 list.Add(verticalLines[j]);
             }
         }
 
-        int num = 0;
-        int num2 = -1;
+        int added = 0;
+        int flatIndex = -1;
         // IsAuto is true in both cases; a player swap keeps the pair set by SetActionInfo, while
         // an automatic check sends null for both.
         ActionInfo.DateList.Clear();
@@ -678,13 +676,13 @@ public class GameSanXiao : MonoBehaviour
 
         for (int k = 0; k < list.Count; k++)
         {
-            num++;
+            added++;
             // Flat index into the server list: a tile at hang 2, lie 3 gives 2 * 7 + 3 = 17. The
             // entry sent is the server's record for that cell, not one built from the tile.
-            num2 = list[k].GetHang * HengSpace + list[k].GetLie;
-            ActionInfo.DateList.Add(gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[num2]);
+            flatIndex = list[k].GetHang * HengSpace + list[k].GetLie;
+            ActionInfo.DateList.Add(gameTable.GameUsers[gameTable.PosSelfUser].SanXiaoDataInfo[flatIndex]);
             // The request goes out once, after the last tile is added.
-            if (num == list.Count)
+            if (added == list.Count)
             {
                 UserManager.GetInstance().Game_mgr.SanXiaoActionReq(gameTable.TableID, gameTable.PosSelfUser, GameSanxiaoType.Normal, ActionInfo, SanXiaoActionType.Exchange);
             }
@@ -764,10 +762,10 @@ public class GameSanXiao : MonoBehaviour
     private void fallGeZi()
     {
         GeZiIsDoAction = true;
-        bool flag = false;
-        while (!flag)
+        bool settled = false;
+        while (!settled)
         {
-            flag = true;
+            settled = true;
             for (int i = 0; i < ShuSpace - 1; i++)
             {
                 for (int j = 0; j < HengSpace; j++)
@@ -776,7 +774,7 @@ public class GameSanXiao : MonoBehaviour
                     {
                         ExchangeTwoPieceState(allGeZiList[j][i], allGeZiList[j][i + 1]);
                         ExchangeTwoPiecePos(allGeZiList[j][i], allGeZiList[j][i + 1]);
-                        flag = false;
+                        settled = false;
                     }
                 }
             }
@@ -882,25 +880,25 @@ public class GameSanXiao : MonoBehaviour
         List<GeZi> list = new List<GeZi>();
         for (int i = 0; i < HengSpace; i++)
         {
-            int num = 0;
-            while (num < ShuSpace - 2)
+            int start = 0;
+            while (start < ShuSpace - 2)
             {
-                SanXiaoDateType type = allGeZiList[i][num].GetType;
-                int num2 = 1;
-                for (int j = num + 1; j < HengSpace && allGeZiList[i][j].GetType == type; j++)
+                SanXiaoDateType type = allGeZiList[i][start].GetType;
+                int runLength = 1;
+                for (int j = start + 1; j < HengSpace && allGeZiList[i][j].GetType == type; j++)
                 {
-                    num2++;
+                    runLength++;
                 }
 
-                if (num2 >= 3)
+                if (runLength >= 3)
                 {
-                    for (int k = 0; k < num2; k++)
+                    for (int k = 0; k < runLength; k++)
                     {
-                        list.Add(allGeZiList[i][num + k]);
+                        list.Add(allGeZiList[i][start + k]);
                     }
                 }
 
-                num += num2;
+                start += runLength;
             }
         }
 
@@ -916,7 +914,7 @@ public class GameSanXiao : MonoBehaviour
         // Start calls this with the default true.
         if (gameTable.TableStates == GameTableStatus.Waitstart && isStartInScene)
         {
-            UserManager.GetInstance().Game_mgr.TableReadyReq((int)gameTable.TableID, gameTable.PosSelfUser, 1);
+            UserManager.GetInstance().Game_mgr.TableReadyReq((int)gameTable.TableID, gameTable.PosSelfUser, (int)GameSanxiaoType.Normal);
         }
     }
 
@@ -929,25 +927,25 @@ public class GameSanXiao : MonoBehaviour
         List<GeZi> list = new List<GeZi>();
         for (int i = 0; i < HengSpace; i++)
         {
-            int num = 0;
-            while (num < ShuSpace - 2)
+            int start = 0;
+            while (start < ShuSpace - 2)
             {
-                SanXiaoDateType type = allGeZiList[num][i].GetType;
-                int num2 = 1;
-                for (int j = num + 1; j < ShuSpace && allGeZiList[j][i].GetType == type; j++)
+                SanXiaoDateType type = allGeZiList[start][i].GetType;
+                int runLength = 1;
+                for (int j = start + 1; j < ShuSpace && allGeZiList[j][i].GetType == type; j++)
                 {
-                    num2++;
+                    runLength++;
                 }
 
-                if (num2 >= 3)
+                if (runLength >= 3)
                 {
-                    for (int k = 0; k < num2; k++)
+                    for (int k = 0; k < runLength; k++)
                     {
-                        list.Add(allGeZiList[num + k][i]);
+                        list.Add(allGeZiList[start + k][i]);
                     }
                 }
 
-                num += num2;
+                start += runLength;
             }
         }
 
