@@ -45,18 +45,17 @@ public class NetConnector
 		}
 		if (this.netCallback != null)
 		{
-			int num = 0;
-			num = this.pkgMgr.GetPkgCount();
-			if (num >= 1)
+			int pkgCount = this.pkgMgr.GetPkgCount();
+			if (pkgCount >= 1)
 			{
-				num = 1;
+				pkgCount = 1;
 			}
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < pkgCount; i++)
 			{
-				ByteArray byteArray = new ByteArray();
+				ByteArray pkg = new ByteArray();
 				try
 				{
-					this.pkgMgr.PeekPkg(byteArray);
+					this.pkgMgr.PeekPkg(pkg);
 				}
 				catch (Exception ex)
 				{
@@ -65,11 +64,11 @@ public class NetConnector
 				this.pkgMgr.PopPkg();
 				try
 				{
-					this.netCallback.OnRecv(this, byteArray.Buffer);
+					this.netCallback.OnRecv(this, pkg.Buffer);
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					DebugLog.LogError("connector OnRecv 抛出异常 " + ex2);
+					DebugLog.LogError("connector OnRecv 抛出异常 " + ex);
 				}
 			}
 		}
@@ -166,17 +165,17 @@ public class NetConnector
 		}
 		try
 		{
-			int num = netConnector.socket.EndReceive(asyncResult);
-			if (num == 0)
+			int received = netConnector.socket.EndReceive(asyncResult);
+			if (received == 0)
 			{
 				this.Close();
 				netConnector.syncStatusToMainThread = true;
 			}
 			else
 			{
-				byte[] array = new byte[num];
-				Buffer.BlockCopy(this.recvBuffer, 0, array, 0, num);
-				this.byteArray.WriteBytes(array);
+				byte[] data = new byte[received];
+				Buffer.BlockCopy(this.recvBuffer, 0, data, 0, received);
+				this.byteArray.WriteBytes(data);
 				this.SplitPackets();
 				netConnector.socket.BeginReceive(this.recvBuffer, 0, this.recvBufferSize, SocketFlags.None, new AsyncCallback(this.OnRecvCallBack), this);
 			}
@@ -187,9 +186,9 @@ public class NetConnector
 			this.Close();
 			netConnector.syncStatusToMainThread = true;
 		}
-		catch (Exception ex2)
+		catch (Exception ex)
 		{
-			DebugLog.LogError("connector OnRecvCallBack 抛出异常 " + ex2);
+			DebugLog.LogError("connector OnRecvCallBack 抛出异常 " + ex);
 			this.Close();
 			netConnector.syncStatusToMainThread = true;
 		}
@@ -215,17 +214,17 @@ public class NetConnector
 		MemoryStream st = new MemoryStream(this.byteArray.Buffer);
 		NetConnector.BytesToStruct(ref pkgHeadCS, st);
 		pkgHeadCS.ToHostOrder();
-		ByteArray byteArray = new ByteArray();
+		ByteArray pkg = new ByteArray();
 		int pkgHeadLength = pkgHeadCS.GetPkgHeadLength();
 		MemoryStream memoryStream = new MemoryStream();
 		NetConnector.StructToBytes(pkgHeadCS, memoryStream);
-		byteArray.WriteBytes(memoryStream.GetBuffer(), 0, pkgHeadLength);
-		byteArray.WriteBytes(this.byteArray.Buffer, pkgHeadLength, this.pkgDataSize - pkgHeadLength);
+		pkg.WriteBytes(memoryStream.GetBuffer(), 0, pkgHeadLength);
+		pkg.WriteBytes(this.byteArray.Buffer, pkgHeadLength, this.pkgDataSize - pkgHeadLength);
 		this.byteArray.Postion += this.pkgDataSize - 4;
-		ByteArray byteArray2 = new ByteArray();
-		byteArray2.WriteBytes(this.byteArray.Buffer, this.byteArray.Postion, this.byteArray.Buffer.Length - this.byteArray.Postion);
-		this.byteArray = byteArray2;
-		this.pkgMgr.AddPkg(byteArray);
+		ByteArray rest = new ByteArray();
+		rest.WriteBytes(this.byteArray.Buffer, this.byteArray.Postion, this.byteArray.Buffer.Length - this.byteArray.Postion);
+		this.byteArray = rest;
+		this.pkgMgr.AddPkg(pkg);
 		this.SplitPackets();
 	}
 

@@ -39,11 +39,11 @@ public class NetHandler : INetCallback
 
 	public static void CopyUnzipStream(Stream input, Stream output)
 	{
-		byte[] array = new byte[131072];
-		int num;
-		while ((num = input.Read(array, 0, 131072)) > 0)
+		byte[] buffer = new byte[131072];
+		int count;
+		while ((count = input.Read(buffer, 0, buffer.Length)) > 0)
 		{
-			output.Write(array, 0, num);
+			output.Write(buffer, 0, count);
 		}
 		output.Flush();
 	}
@@ -54,10 +54,10 @@ public class NetHandler : INetCallback
 		int pkgHeadLength = pkgHeadCS.GetPkgHeadLength();
 		MemoryStream st = new MemoryStream(buffer, 0, pkgHeadLength);
 		NetConnector.BytesToStruct(ref pkgHeadCS, st);
-		CS_CMD_ID m_iCmd = (CS_CMD_ID)pkgHeadCS.m_iCmd;
-		if (m_iCmd != CS_CMD_ID.DEF_CMD_CS_KEEPLIVE_ACK)
+		CS_CMD_ID cmdId = (CS_CMD_ID)pkgHeadCS.m_iCmd;
+		if (cmdId != CS_CMD_ID.DEF_CMD_CS_KEEPLIVE_ACK)
 		{
-			DebugLog.Log("recv cmd: " + m_iCmd);
+			DebugLog.Log("recv cmd: " + cmdId);
 		}
 		MemoryStream memoryStream = new MemoryStream();
 		ZOutputStream zoutputStream = null;
@@ -82,11 +82,11 @@ public class NetHandler : INetCallback
 				memoryStream.Seek(0L, SeekOrigin.Begin);
 			}
 		}
-		switch (m_iCmd)
+		switch (cmdId)
 		{
 		case CS_CMD_ID.DEF_CMD_CS_SERVER_KICK_NTF:
 		{
-			if (ProtocolCs.server_kick_ntf.Parser.ParseFrom(memoryStream).Reason == 1)
+			if (ProtocolCs.server_kick_ntf.Parser.ParseFrom(memoryStream).Reason == (int)KickReason.Multilogin)
 			{
                     Dialog.ShowPopup("用户在其他地方登录！");
             }
@@ -98,14 +98,14 @@ public class NetHandler : INetCallback
 		}
 		case CS_CMD_ID.DEF_CMD_CS_CHECK_UPDATE_ACK:
 		{
-			Dialog.CancelWaiteForDlg((int)m_iCmd);
+			Dialog.CancelWaiteForDlg((int)cmdId);
 			ProtocolCs.check_update_ack check_update_ack = ProtocolCs.check_update_ack.Parser.ParseFrom(memoryStream);
 			UserManager.GetInstance().OnCheckUpdate(check_update_ack);
 			return;
 		}
 		case CS_CMD_ID.DEF_CMD_CS_AVATAR_LOGIN_ACK:
 		{
-			Dialog.CancelWaiteForDlg((int)m_iCmd);
+			Dialog.CancelWaiteForDlg((int)cmdId);
 			ProtocolCs.login_ack login_ack = ProtocolCs.login_ack.Parser.ParseFrom(memoryStream);
 			if (login_ack.RetCode != 0)
 			{
@@ -152,17 +152,17 @@ public class NetHandler : INetCallback
 		}
 		case CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_TABLE_CREATE_ACK:
 		{
-			Dialog.CancelWaiteForDlg((int)m_iCmd);
+			Dialog.CancelWaiteForDlg((int)cmdId);
 			ProtocolCs.game_sanxiao_create_ack game_sanxiao_create_ack = ProtocolCs.game_sanxiao_create_ack.Parser.ParseFrom(memoryStream);
 			if (game_sanxiao_create_ack.RetCode != 0)
 			{
 				UnityEngine.Debug.Log("创建房间失败：" + game_sanxiao_create_ack.RetCode);
-				if (game_sanxiao_create_ack.RetCode == 301)
+				if (game_sanxiao_create_ack.RetCode == (int)RetCode.RetRealnameTimeLimit)
 				{
 					Dialog.ShowMessage("未成年人防沉迷限制，请下线游戏。", null, UnityEngine.Application.Quit, Dialog.DialogButton.OK, null,
                         Dialog.DialogEffect.None);
 				}
-				else if (game_sanxiao_create_ack.RetCode == 300)
+				else if (game_sanxiao_create_ack.RetCode == (int)RetCode.RetRealnameInvalidIdcard)
 				{
 					Dialog.ShowMessage("未实名认证，无法开始游戏。");
 				}
@@ -176,9 +176,9 @@ public class NetHandler : INetCallback
 		}
 		case CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_ACTION_ACK:
 		{
-			Dialog.CancelWaiteForDlg((int)m_iCmd);
+			Dialog.CancelWaiteForDlg((int)cmdId);
 			ProtocolCs.game_sanxiao_action_ack game_sanxiao_action_ack = ProtocolCs.game_sanxiao_action_ack.Parser.ParseFrom(memoryStream);
-			if (game_sanxiao_action_ack.RetCode != 0 && game_sanxiao_action_ack.RetCode == 104)
+			if (game_sanxiao_action_ack.RetCode != 0 && game_sanxiao_action_ack.RetCode == (int)RetCode.RetAvatarMoneyLimit)
 			{
                 Dialog.ShowPopup("钻石不足");
             }
@@ -193,13 +193,13 @@ public class NetHandler : INetCallback
 		case CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_READY_ACK:
 		case CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_AWAY_ACK:
 		{
-			Dialog.CancelWaiteForDlg((int)m_iCmd);
+			Dialog.CancelWaiteForDlg((int)cmdId);
 			return;
 		}
 		case CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_LEAVE_ACK:
 		{
-			Dialog.CancelWaiteForDlg((int)m_iCmd);
-			ProtocolCs.game_table_leave_ack game_table_leave_ack = ProtocolCs.game_table_leave_ack.Parser.ParseFrom(memoryStream);
+			Dialog.CancelWaiteForDlg((int)cmdId);
+			ProtocolCs.game_table_leave_ack.Parser.ParseFrom(memoryStream);
 			if (UserManager.GetInstance().OnSanXiaoTableLeave != null)
 			{
 				UserManager.GetInstance().OnSanXiaoTableLeave.Invoke();
@@ -220,7 +220,7 @@ public class NetHandler : INetCallback
 		}
 		case CS_CMD_ID.DEF_CMD_CS_AVATAR_REALNAME_VERIFY_ACK:
 		{
-			Dialog.CancelWaiteForDlg((int)m_iCmd);
+			Dialog.CancelWaiteForDlg((int)cmdId);
 			if (UserManager.GetInstance().ShiMinAction != null)
 			{
 				UserManager.GetInstance().ShiMinAction.Invoke();
@@ -229,7 +229,7 @@ public class NetHandler : INetCallback
 		}
 		case CS_CMD_ID.DEF_CMD_CS_AVATAR_NOTICE_GET_ACK:
 		{
-			Dialog.CancelWaiteForDlg((int)m_iCmd);
+			Dialog.CancelWaiteForDlg((int)cmdId);
 			if (UserManager.GetInstance().OnNoticAck != null)
 			{
 				UserManager.GetInstance().OnNoticAck.Invoke();
