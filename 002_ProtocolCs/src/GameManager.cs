@@ -18,14 +18,14 @@ public class GameManager
     /// Each acknowledgement id is its request id plus one, and the wait dialogs are keyed on the
     /// acknowledgement id.
     /// </summary>
-    private const int CMD_GAME_TABLE_LEAVE_REQ = 258;
-    private const int CMD_GAME_TABLE_LEAVE_ACK = 259;
-    private const int CMD_GAME_TABLE_AWAY_REQ = 260;
-    private const int CMD_GAME_TABLE_AWAY_ACK = 261;
-    private const int CMD_GAME_TABLE_READY_REQ = 262;
-    private const int CMD_GAME_TABLE_READY_ACK = 263;
-    private const int CMD_GAME_SANXIAO_ACTION_REQ = 1330;
-    private const int CMD_GAME_SANXIAO_ACTION_ACK = 1331;
+    private const int CMD_GAME_TABLE_LEAVE_REQ = (int)CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_LEAVE_REQ;
+    private const int CMD_GAME_TABLE_LEAVE_ACK = (int)CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_LEAVE_ACK;
+    private const int CMD_GAME_TABLE_AWAY_REQ = (int)CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_AWAY_REQ;
+    private const int CMD_GAME_TABLE_AWAY_ACK = (int)CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_AWAY_ACK;
+    private const int CMD_GAME_TABLE_READY_REQ = (int)CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_READY_REQ;
+    private const int CMD_GAME_TABLE_READY_ACK = (int)CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_READY_ACK;
+    private const int CMD_GAME_SANXIAO_ACTION_REQ = (int)CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_ACTION_REQ;
+    private const int CMD_GAME_SANXIAO_ACTION_ACK = (int)CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_ACTION_ACK;
 
     public GameManager()
     {

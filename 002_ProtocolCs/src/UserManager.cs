@@ -590,7 +590,7 @@ public class UserManager
     /// </summary>
     public void UserCheckUpdateReq()
     {
-        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, 17, OnNetTimeOut);
+        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, (int)CS_CMD_ID.DEF_CMD_CS_CHECK_UPDATE_ACK, OnNetTimeOut);
 
         ProtocolCs.check_update_req stReq = new ProtocolCs.check_update_req();
         stReq.ClientVersionCurr = currVersion;
@@ -622,7 +622,7 @@ public class UserManager
     public void UserLoginWeixinReq(string openid, string user_name, string nick_name, string head_url, int gender, 
                                     ProtocolCs.AvatarPlatForm platform,string uniqueId)
     {
-        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, 33, OnNetTimeOut);
+        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, (int)CS_CMD_ID.DEF_CMD_CS_AVATAR_LOGIN_ACK, OnNetTimeOut);
         DebugLog.Log("微信请求登陆");
         ResetAllInfo();
 
@@ -653,7 +653,7 @@ public class UserManager
     /// </summary>
     public void UserLoginTmpReq(UInt64 uid)
     {
-        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, 33, OnNetTimeOut);
+        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, (int)CS_CMD_ID.DEF_CMD_CS_AVATAR_LOGIN_ACK, OnNetTimeOut);
         ResetAllInfo();
 
         ProtocolCs.login_req stLogin = new ProtocolCs.login_req();
@@ -679,7 +679,7 @@ public class UserManager
     public void avatarRealNameReq(string idcard)
     {
 
-        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, 2641, OnNetTimeOut);
+        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, (int)CS_CMD_ID.DEF_CMD_CS_AVATAR_REALNAME_VERIFY_ACK, OnNetTimeOut);
 
         ProtocolCs.avatar_realname_verify_req stLogin = new ProtocolCs.avatar_realname_verify_req();
 
@@ -703,7 +703,7 @@ public class UserManager
     /// </summary>
     public void UserLoginAutoReq()
     {
-        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, 33, OnNetTimeOut);
+        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, (int)CS_CMD_ID.DEF_CMD_CS_AVATAR_LOGIN_ACK, OnNetTimeOut);
         ResetAllInfo();
 
         ProtocolCs.login_req stLogin = new ProtocolCs.login_req();
@@ -724,7 +724,7 @@ public class UserManager
 
     public void UserNoticeGetReq()
     {
-        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, 35, OnNetTimeOut);
+        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, (int)CS_CMD_ID.DEF_CMD_CS_AVATAR_NOTICE_GET_ACK, OnNetTimeOut);
 
         ProtocolCs.notice_get_req notice = new ProtocolCs.notice_get_req();
         MemoryStream stStream = new MemoryStream();
@@ -739,11 +739,11 @@ public class UserManager
     /// </summary>
     public void TableCreate(int Type)
     {
-        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, 1329, OnNetTimeOut);
+        Dialog.ShowWaiteForDlg(1, CommonText.ConnectTime, (int)CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_TABLE_CREATE_ACK, OnNetTimeOut);
         ProtocolCs.game_sanxiao_create_req req = new ProtocolCs.game_sanxiao_create_req();
-        ProtocolCs.game_mode_sanxiao mode1 = new ProtocolCs.game_mode_sanxiao();
-        mode1.GameSanxiaoType = Type;
-        req.GameMode = mode1;
+        ProtocolCs.game_mode_sanxiao mode = new ProtocolCs.game_mode_sanxiao();
+        mode.GameSanxiaoType = Type;
+        req.GameMode = mode;
         MemoryStream stStream = new MemoryStream();
         req.WriteTo(stStream);
         stStream.Position = 0;
