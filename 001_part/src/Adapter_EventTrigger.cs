@@ -68,138 +68,136 @@ public class Adapter_EventTrigger : CrossBindingAdaptor
 
         public ILTypeInstance ILInstance { get { return instance; } }
 
-        IMethod mTestAbstract;
-        bool mTestAbstractGot;
         /// <summary>
-        /// One cache serves every callback; mTestVirtualName records which callback the cached
+        /// One cache serves every callback; mCallbackName records which callback the cached
         /// method belongs to.
         /// </summary>
-        IMethod mTestVirtual;
-        bool mTestVirtualGot;
-        string mTestVirtualName;
+        IMethod mCallback;
+        bool mCallbackGot;
+        string mCallbackName;
         /// <summary>
         /// While a script method runs, any callback of this wrapper that is called goes to the
         /// EventTrigger version instead of re-entering the script.
         /// </summary>
-        bool isTestVirtualInvoking = false;
+        bool isCallbackInvoking = false;
         public override void OnBeginDrag(PointerEventData eventData){
 			// The lookup is redone whenever a different callback runs than last time, so
 			// alternating OnPointerDown and OnPointerUp searches on each event. A null result is
 			// cached too, so repeats of the same callback don't search again.
-			if (!mTestVirtualGot || mTestVirtualName != "OnBeginDrag") {
-				mTestVirtual = instance.Type.GetMethod("OnBeginDrag", 1, false);
-				mTestVirtualName = "OnBeginDrag";
-				mTestVirtualGot = true;
+			if (!mCallbackGot || mCallbackName != "OnBeginDrag") {
+				mCallback = instance.Type.GetMethod("OnBeginDrag", 1, false);
+				mCallbackName = "OnBeginDrag";
+				mCallbackGot = true;
 			}
 			// A null method means the script defines no OnBeginDrag, so the EventTrigger
 			// implementation runs.
-			if (mTestVirtual != null && !isTestVirtualInvoking) {
-				isTestVirtualInvoking = true;
+			if (mCallback != null && !isCallbackInvoking) {
+				isCallbackInvoking = true;
 				// The same one-slot array is reused for every call and keeps the last event data
 				// after the call returns.
-				p1[0] = eventData;
+				args[0] = eventData;
 				// The reset is in a finally block, so an exception from the script does not leave the
 				// flag set and send later callbacks to the base implementation.
-				try { appdomain.Invoke (mTestVirtual, instance, p1); }
-				finally { isTestVirtualInvoking = false; }
+				try { appdomain.Invoke (mCallback, instance, args); }
+				finally { isCallbackInvoking = false; }
 			} else
 				base.OnBeginDrag (eventData);
         }
         public override void OnDrag(PointerEventData eventData){
-			if (!mTestVirtualGot || mTestVirtualName != "OnDrag") {
-				mTestVirtual = instance.Type.GetMethod("OnDrag", 1, false);
-				mTestVirtualName = "OnDrag";
-				mTestVirtualGot = true;
+			if (!mCallbackGot || mCallbackName != "OnDrag") {
+				mCallback = instance.Type.GetMethod("OnDrag", 1, false);
+				mCallbackName = "OnDrag";
+				mCallbackGot = true;
 			}
-			if (mTestVirtual != null && !isTestVirtualInvoking) {
-				isTestVirtualInvoking = true;
-				p1[0] = eventData;
-				try { appdomain.Invoke (mTestVirtual, instance, p1); }
-				finally { isTestVirtualInvoking = false; }
+			if (mCallback != null && !isCallbackInvoking) {
+				isCallbackInvoking = true;
+				args[0] = eventData;
+				try { appdomain.Invoke (mCallback, instance, args); }
+				finally { isCallbackInvoking = false; }
 			} else
 				base.OnDrag (eventData);
         }
         public override void OnEndDrag(PointerEventData eventData){
-			if (!mTestVirtualGot || mTestVirtualName != "OnEndDrag") {
-				mTestVirtual = instance.Type.GetMethod("OnEndDrag", 1, false);
-				mTestVirtualName = "OnEndDrag";
-				mTestVirtualGot = true;
+			if (!mCallbackGot || mCallbackName != "OnEndDrag") {
+				mCallback = instance.Type.GetMethod("OnEndDrag", 1, false);
+				mCallbackName = "OnEndDrag";
+				mCallbackGot = true;
 			}
-			if (mTestVirtual != null && !isTestVirtualInvoking) {
-				isTestVirtualInvoking = true;
-				p1[0] = eventData;
-				try { appdomain.Invoke (mTestVirtual, instance, p1); }
-				finally { isTestVirtualInvoking = false; }
+			if (mCallback != null && !isCallbackInvoking) {
+				isCallbackInvoking = true;
+				args[0] = eventData;
+				try { appdomain.Invoke (mCallback, instance, args); }
+				finally { isCallbackInvoking = false; }
 			} else
 				base.OnEndDrag (eventData);
         }
         public override void OnPointerClick(PointerEventData eventData){
-			if (!mTestVirtualGot || mTestVirtualName != "OnPointerClick") {
-				mTestVirtual = instance.Type.GetMethod("OnPointerClick", 1, false);
-				mTestVirtualName = "OnPointerClick";
-				mTestVirtualGot = true;
+			if (!mCallbackGot || mCallbackName != "OnPointerClick") {
+				mCallback = instance.Type.GetMethod("OnPointerClick", 1, false);
+				mCallbackName = "OnPointerClick";
+				mCallbackGot = true;
 			}
-			if (mTestVirtual != null && !isTestVirtualInvoking) {
-				isTestVirtualInvoking = true;
-				p1[0] = eventData;
-				try { appdomain.Invoke (mTestVirtual, instance, p1); }
-				finally { isTestVirtualInvoking = false; }
+			if (mCallback != null && !isCallbackInvoking) {
+				isCallbackInvoking = true;
+				args[0] = eventData;
+				try { appdomain.Invoke (mCallback, instance, args); }
+				finally { isCallbackInvoking = false; }
 			} else
 				base.OnPointerClick (eventData);
         }
         public override void OnPointerDown(PointerEventData eventData){
-			if (!mTestVirtualGot || mTestVirtualName != "OnPointerDown") {
-				mTestVirtual = instance.Type.GetMethod("OnPointerDown", 1, false);
-				mTestVirtualName = "OnPointerDown";
-				mTestVirtualGot = true;
+			if (!mCallbackGot || mCallbackName != "OnPointerDown") {
+				mCallback = instance.Type.GetMethod("OnPointerDown", 1, false);
+				mCallbackName = "OnPointerDown";
+				mCallbackGot = true;
 			}
-			if (mTestVirtual != null && !isTestVirtualInvoking) {
-				isTestVirtualInvoking = true;
-				p1[0] = eventData;
-				try { appdomain.Invoke (mTestVirtual, instance, p1); }
-				finally { isTestVirtualInvoking = false; }
+			if (mCallback != null && !isCallbackInvoking) {
+				isCallbackInvoking = true;
+				args[0] = eventData;
+				try { appdomain.Invoke (mCallback, instance, args); }
+				finally { isCallbackInvoking = false; }
 			} else
 				base.OnPointerDown (eventData);
         }
         public override void OnPointerEnter(PointerEventData eventData){
-			if (!mTestVirtualGot || mTestVirtualName != "OnPointerEnter") {
-				mTestVirtual = instance.Type.GetMethod("OnPointerEnter", 1, false);
-				mTestVirtualName = "OnPointerEnter";
-				mTestVirtualGot = true;
+			if (!mCallbackGot || mCallbackName != "OnPointerEnter") {
+				mCallback = instance.Type.GetMethod("OnPointerEnter", 1, false);
+				mCallbackName = "OnPointerEnter";
+				mCallbackGot = true;
 			}
-			if (mTestVirtual != null && !isTestVirtualInvoking) {
-				isTestVirtualInvoking = true;
-				p1[0] = eventData;
-				try { appdomain.Invoke (mTestVirtual, instance, p1); }
-				finally { isTestVirtualInvoking = false; }
+			if (mCallback != null && !isCallbackInvoking) {
+				isCallbackInvoking = true;
+				args[0] = eventData;
+				try { appdomain.Invoke (mCallback, instance, args); }
+				finally { isCallbackInvoking = false; }
 			} else
 				base.OnPointerEnter (eventData);
         }
         public override void OnPointerExit(PointerEventData eventData){
-			if (!mTestVirtualGot || mTestVirtualName != "OnPointerExit") {
-				mTestVirtual = instance.Type.GetMethod("OnPointerExit", 1, false);
-				mTestVirtualName = "OnPointerExit";
-				mTestVirtualGot = true;
+			if (!mCallbackGot || mCallbackName != "OnPointerExit") {
+				mCallback = instance.Type.GetMethod("OnPointerExit", 1, false);
+				mCallbackName = "OnPointerExit";
+				mCallbackGot = true;
 			}
-			if (mTestVirtual != null && !isTestVirtualInvoking) {
-				isTestVirtualInvoking = true;
-				p1[0] = eventData;
-				try { appdomain.Invoke (mTestVirtual, instance, p1); }
-				finally { isTestVirtualInvoking = false; }
+			if (mCallback != null && !isCallbackInvoking) {
+				isCallbackInvoking = true;
+				args[0] = eventData;
+				try { appdomain.Invoke (mCallback, instance, args); }
+				finally { isCallbackInvoking = false; }
 			} else
 				base.OnPointerExit (eventData);
         }
         public override void OnPointerUp(PointerEventData eventData){
-			if (!mTestVirtualGot || mTestVirtualName != "OnPointerUp") {
-				mTestVirtual = instance.Type.GetMethod("OnPointerUp", 1, false);
-				mTestVirtualName = "OnPointerUp";
-				mTestVirtualGot = true;
+			if (!mCallbackGot || mCallbackName != "OnPointerUp") {
+				mCallback = instance.Type.GetMethod("OnPointerUp", 1, false);
+				mCallbackName = "OnPointerUp";
+				mCallbackGot = true;
 			}
-			if (mTestVirtual != null && !isTestVirtualInvoking) {
-				isTestVirtualInvoking = true;
-				p1[0] = eventData;
-				try { appdomain.Invoke (mTestVirtual, instance, p1); }
-				finally { isTestVirtualInvoking = false; }
+			if (mCallback != null && !isCallbackInvoking) {
+				isCallbackInvoking = true;
+				args[0] = eventData;
+				try { appdomain.Invoke (mCallback, instance, args); }
+				finally { isCallbackInvoking = false; }
 			} else
 				base.OnPointerUp (eventData);
         }
@@ -208,35 +206,35 @@ public class Adapter_EventTrigger : CrossBindingAdaptor
         /// by name and one parameter.
         /// </summary>
         public override void OnSelect(BaseEventData eventData){
-			if (!mTestVirtualGot || mTestVirtualName != "OnSelect") {
-				mTestVirtual = instance.Type.GetMethod("OnSelect", 1, false);
-				mTestVirtualName = "OnSelect";
-				mTestVirtualGot = true;
+			if (!mCallbackGot || mCallbackName != "OnSelect") {
+				mCallback = instance.Type.GetMethod("OnSelect", 1, false);
+				mCallbackName = "OnSelect";
+				mCallbackGot = true;
 			}
-			if (mTestVirtual != null && !isTestVirtualInvoking) {
-				isTestVirtualInvoking = true;
-				p1[0] = eventData;
-				try { appdomain.Invoke (mTestVirtual, instance, p1); }
-				finally { isTestVirtualInvoking = false; }
+			if (mCallback != null && !isCallbackInvoking) {
+				isCallbackInvoking = true;
+				args[0] = eventData;
+				try { appdomain.Invoke (mCallback, instance, args); }
+				finally { isCallbackInvoking = false; }
 			} else
 				base.OnSelect (eventData);
         }
         public override void OnUpdateSelected(BaseEventData eventData){
-			if (!mTestVirtualGot || mTestVirtualName != "OnUpdateSelected") {
-				mTestVirtual = instance.Type.GetMethod("OnUpdateSelected", 1, false);
-				mTestVirtualName = "OnUpdateSelected";
-				mTestVirtualGot = true;
+			if (!mCallbackGot || mCallbackName != "OnUpdateSelected") {
+				mCallback = instance.Type.GetMethod("OnUpdateSelected", 1, false);
+				mCallbackName = "OnUpdateSelected";
+				mCallbackGot = true;
 			}
-			if (mTestVirtual != null && !isTestVirtualInvoking) {
-				isTestVirtualInvoking = true;
-				p1[0] = eventData;
-				try { appdomain.Invoke (mTestVirtual, instance, p1); }
-				finally { isTestVirtualInvoking = false; }
+			if (mCallback != null && !isCallbackInvoking) {
+				isCallbackInvoking = true;
+				args[0] = eventData;
+				try { appdomain.Invoke (mCallback, instance, args); }
+				finally { isCallbackInvoking = false; }
 			} else
 				base.OnUpdateSelected (eventData);
         }
 
-        object[] p1 = new object[1];
+        object[] args = new object[1];
 
         /// <summary>
         /// Finds the script type's override of Object.ToString. If none is found or it is a script
