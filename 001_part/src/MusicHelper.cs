@@ -26,8 +26,8 @@ public class MusicHelper : MonoBehaviour
     static MusicHelper()
     {
         //create empty object
-        GameObject gameObject2 = GameObject.Find("Global");
-        if (gameObject2 == null)
+        GameObject global = GameObject.Find("Global");
+        if (global == null)
         {
             GameObject EmptyObject = new GameObject("Global");
             GameObject.DontDestroyOnLoad(EmptyObject);
@@ -44,8 +44,8 @@ public class MusicHelper : MonoBehaviour
         audioBackGroundVolume = 0.5f;
         audioSourceEffect = 0.5f;
         // Each Awake adds two new sources: the first carries music and the second effects.
-        m_AudioBackGroundSource = (AudioSource)gameObject.AddComponent<AudioSource>();
-        m_AudioEffectSource = (AudioSource)gameObject.AddComponent<AudioSource>();
+        m_AudioBackGroundSource = gameObject.AddComponent<AudioSource>();
+        m_AudioEffectSource = gameObject.AddComponent<AudioSource>();
         // Doppler level 0 keeps the music pitch unaffected by movement.
         m_AudioBackGroundSource.dopplerLevel = 0;
         m_AudioEffectSource.playOnAwake = false;
@@ -205,8 +205,7 @@ public class MusicHelper : MonoBehaviour
         float volume = 0.0f;
         if (AudioMusic == true)
         {
-            float temp = 0.5f;
-            SetAudioBackgroundVolumns(temp);
+            SetAudioBackgroundVolumns(0.5f);
             volume = 0.5f;
         }
         else
@@ -224,9 +223,8 @@ public class MusicHelper : MonoBehaviour
         float volume = 0.0f;
         if (AudioYinXiao == true)
         {
-            float temp = 0.5f;
-            SetAudioEffectVolumns(temp);
-            volume = temp;
+            SetAudioEffectVolumns(0.5f);
+            volume = 0.5f;
         }
         else
         {

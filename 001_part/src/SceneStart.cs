@@ -57,16 +57,16 @@ public class SceneStart : MonoBehaviour {
 
     }
 
-    public void GetReSult(string a_t_r)
+    public void GetReSult(string result)
     {
         // A "CNFalse" result leaves the draw flags untouched.
-        if (a_t_r.Equals("CNFalse"))
+        if (result.Equals("CNFalse"))
         {
             return;
         }
 
         try {
-            Debug.Log("授权成功回调:"+a_t_r);
+            Debug.Log("授权成功回调:"+result);
 
             // A callback grants the draw only while the share-for-draw flag is set. The flag is
             // then cleared, so a second callback cannot grant it again.
@@ -88,11 +88,11 @@ public class SceneStart : MonoBehaviour {
         NickName = nickName;
     }
 
-    public void GetUserInfo(string a_t_r)
+    public void GetUserInfo(string userInfoJson)
     {
         // The JSON must hold openid, unionid, an integer sex and headimgurl. A missing key or a
         // wrong type throws here, and nothing in this method catches it.
-        JsonData jsnblock = JsonMapper.ToObject(a_t_r);
+        JsonData jsnblock = JsonMapper.ToObject(userInfoJson);
         
         string openid = (string)jsnblock["openid"];
         string unionid = (string)jsnblock["unionid"];

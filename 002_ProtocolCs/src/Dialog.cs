@@ -144,7 +144,7 @@ public class Dialog : Singleton<Dialog>
         {
             return;
         }
-        GameObject obj = GameObject.Instantiate(prefabPopup) as GameObject;
+        GameObject obj = GameObject.Instantiate(prefabPopup);
         obj.transform.SetParent(parent.transform);
         obj.transform.SetAsLastSibling();
         obj.transform.localScale = Vector3.one;
@@ -183,7 +183,7 @@ public class Dialog : Singleton<Dialog>
             {
                 return;
             }
-            prefabMessage = GameObject.Instantiate(prefabMessage) as GameObject;
+            prefabMessage = GameObject.Instantiate(prefabMessage);
             prefabMessage.transform.SetParent(parent.transform);
             prefabMessage.transform.SetAsLastSibling();
             prefabMessage.transform.localScale = Vector3.one;
