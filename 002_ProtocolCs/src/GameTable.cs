@@ -134,7 +134,7 @@ public class GameTable
         if (gameInfoNotify.BaseInfo != null)
         {
             // Status values outside 0..2 are ignored, and the previous status is kept.
-            if (null != gameInfoNotify.BaseInfo && gameInfoNotify.BaseInfo.TableStat >= 0 && gameInfoNotify.BaseInfo.TableStat < 3)
+            if (null != gameInfoNotify.BaseInfo && gameInfoNotify.BaseInfo.TableStat >= 0 && gameInfoNotify.BaseInfo.TableStat < (int)GameTableStatus.Count)
             {
                 tableStates = (GameTableStatus)gameInfoNotify.BaseInfo.TableStat;
             }
@@ -225,7 +225,7 @@ public class GameTable
             needTriggerEventResultData = true;
         }
 
-        if (null != gameResultNotify && gameResultNotify.GameEndType >= 0 && gameResultNotify.GameEndType < 3)
+        if (null != gameResultNotify && gameResultNotify.GameEndType >= 0 && gameResultNotify.GameEndType < (int)GameEndType.Count)
         {
             // End types outside 0..2 leave EndType unchanged.
             EndType = (GameEndType)gameResultNotify.GameEndType;

@@ -125,7 +125,7 @@ public class GameUser
         // change.
         ScoreCurrent = userinfo.ScoreChangePerGame;
         ScoreChange = userinfo.ScoreChangePerAction;
-        if (userinfo.AvatarActionType >= 0 && userinfo.AvatarActionType < 3)
+        if (userinfo.AvatarActionType >= 0 && userinfo.AvatarActionType < (int)SanXiaoActionType.Count)
         {
             userActionType = (SanXiaoActionType)userinfo.AvatarActionType;
 
@@ -138,7 +138,7 @@ public class GameUser
             sanXiaoDataInfo.AddRange(userinfo.DataList);
         }
 
-        if (userinfo.AvatarStatus >= 0 && userinfo.AvatarStatus < 3)
+        if (userinfo.AvatarStatus >= 0 && userinfo.AvatarStatus < (int)AvatarNetStatus.Count)
         {
             userNetStatus = (AvatarNetStatus)userinfo.AvatarStatus;
         }
@@ -155,7 +155,7 @@ public class GameUser
             isUpdateDetailInfo = true;
             nickname = userinfo.InfoBase.NickName;
             headiconUrl = userinfo.InfoBase.HeadUrl;
-            if (userinfo.InfoBase.Gender >= 0 && userinfo.InfoBase.Gender < 3)
+            if (userinfo.InfoBase.Gender >= 0 && userinfo.InfoBase.Gender < (int)AvatarGender.GenderCount)
             {
                 gender = (AvatarGender)userinfo.InfoBase.Gender;
             }

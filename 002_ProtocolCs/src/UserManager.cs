@@ -146,15 +146,15 @@ public class User
             // Enum values are cast only inside the accepted ranges (gender 0–2, platform 0–4, app
             // id 0–1); an out-of-range value such as gender 5 keeps the previous setting instead
             // of producing an undefined enum value.
-            if (ntf.InfoBase.Gender >= 0 && ntf.InfoBase.Gender < 3)
+            if (ntf.InfoBase.Gender >= 0 && ntf.InfoBase.Gender < (int)ProtocolCs.AvatarGender.GenderCount)
                 gender = (ProtocolCs.AvatarGender)ntf.InfoBase.Gender;
             nickname = ntf.InfoBase.NickName;
             headIconUrl = ntf.InfoBase.HeadUrl;
             phoneNum = ntf.InfoBase.PhoneNum;
             uniqueId = ntf.InfoBase.UniqueId;
-            if (ntf.InfoBase.PlatformCurr >= 0 && ntf.InfoBase.PlatformCurr < 5)
+            if (ntf.InfoBase.PlatformCurr >= 0 && ntf.InfoBase.PlatformCurr < (int)ProtocolCs.AvatarPlatForm.PlatCount)
                 platFormCurr = (ProtocolCs.AvatarPlatForm)ntf.InfoBase.PlatformCurr;
-            if (ntf.InfoBase.AppIdCurr >= 0 && ntf.InfoBase.AppIdCurr < 2)
+            if (ntf.InfoBase.AppIdCurr >= 0 && ntf.InfoBase.AppIdCurr < (int)ProtocolCs.AppId.Count)
                 appIdCurr = (ProtocolCs.AppId)ntf.InfoBase.AppIdCurr;
         }
         if (ntf.InfoMoney != null)
