@@ -165,7 +165,7 @@ public class JobTests : IClassFixture<Game>, IDisposable
     [Fact]
     public void J06_PlayClearsARunRefreshesAndEndsWithTheResult()
     {
-        string board = Until(Still, 600, "click " + Lobby + "BtnTiaoZhan");
+        string board = Challenge();
         var swap = FindSwap(board);
         Assert.NotNull(swap);
         var (x, y, dx, dy) = swap.Value;
@@ -182,7 +182,7 @@ public class JobTests : IClassFixture<Game>, IDisposable
     public void J07_AwayFromAGameOnAPhoneAndBackBringsTheGameBack()
     {
         Application.platform = RuntimePlatform.Android;
-        string board = Until(Still, 600, "click " + Lobby + "BtnTiaoZhan");
+        string board = Challenge();
         Until(_ => game.Server.Find(90000300)?.Table?.Away == true, 300, "send Canvas OnApplicationFocus False");
         var canvas = GameObject.Find("Canvas");
         string back = Until(s => !canvas && Still(s), 600, "send Canvas OnApplicationFocus True");
@@ -191,6 +191,18 @@ public class JobTests : IClassFixture<Game>, IDisposable
         canvas = GameObject.Find("Canvas");
         Until(s => Coin(s) > Coin(back) && Still(s), 600, $"drag {x},{y} {dx * 50} {dy * 50}");
         Assert.True(canvas, "the game scene was loaded again after a move");
+    }
+
+    /// <summary>A challenge, up to its board at rest; a board with no move (one deal in about sixty) is
+    /// left for a new table, as a player would.</summary>
+    static string Challenge()
+    {
+        for (int tries = 1; ; tries++)
+        {
+            string board = Until(Still, 600, "click " + Lobby + "BtnTiaoZhan");
+            if (FindSwap(board) != null || tries == 5) return board;
+            Until(Lobby + "BtnTiaoZhan", 300, "click " + Back);
+        }
     }
 
     static string Grid(string screen) => string.Join("\n", Regex.Matches(screen, @"lie \d \|.*").Select(m => m.Value));
