@@ -111,10 +111,10 @@ namespace Servers
             Console.WriteLine("login type " + req.LoginType + " from " + (AvatarPlatForm)req.PlatformCurr + ": " + (p == null ? "refused" : "player " + p.Id));
             if (p == null)
             {
-                Send(CS_CMD_ID.DEF_CMD_CS_AVATAR_LOGIN_ACK, new login_ack { RetCode = 1, IsAutoLogin = req.AutoLogin });
+                Send(CS_CMD_ID.DEF_CMD_CS_AVATAR_LOGIN_ACK, new login_ack { RetCode = (int)RetCode.RetErrInternal, IsAutoLogin = req.AutoLogin });
                 return;
             }
-            if (p.Session != null && p.Session != this) p.Session.Send(CS_CMD_ID.DEF_CMD_CS_SERVER_KICK_NTF, new server_kick_ntf { Reason = 1 });
+            if (p.Session != null && p.Session != this) p.Session.Send(CS_CMD_ID.DEF_CMD_CS_SERVER_KICK_NTF, new server_kick_ntf { Reason = (int)KickReason.Multilogin });
             p.Session = this;
             player = p;
             // The profile goes first: the client keeps the auto-login id only when it already holds it.
@@ -131,7 +131,7 @@ namespace Servers
                 ShareIcon = server.UpdateUrl + "/share_icon.png",
                 ShareImage = server.UpdateUrl + "/share_image.png",
             });
-            bool inBattle = p.Table != null && p.Table.Stat == 1;
+            bool inBattle = p.Table != null && p.Table.Stat == (int)GameTableStatus.Start;
             Send(CS_CMD_ID.DEF_CMD_CS_AVATAR_LOGIN_ACK, new login_ack { AvatarId = p.Id, IsAutoLogin = req.AutoLogin, IsInBattle = inBattle });
             if (inBattle) SendGame(0, false, 0);
         }
@@ -146,7 +146,7 @@ namespace Servers
             int age = RealName.Age(req.RealnameInfo?.IdCard, DateTime.Today);
             if (player == null || age < 0)
             {
-                Send(CS_CMD_ID.DEF_CMD_CS_AVATAR_REALNAME_VERIFY_ACK, new avatar_realname_verify_ack { RetCode = 300 });
+                Send(CS_CMD_ID.DEF_CMD_CS_AVATAR_REALNAME_VERIFY_ACK, new avatar_realname_verify_ack { RetCode = (int)RetCode.RetRealnameInvalidIdcard });
                 return;
             }
             player.IdCard = req.RealnameInfo.IdCard;
@@ -158,7 +158,7 @@ namespace Servers
         void Create(game_sanxiao_create_req req)
         {
             int type = req.GameMode?.GameSanxiaoType ?? 0;
-            int ret = player == null ? 1 : player.IdCard == "" ? 300 : player.Age < 18 ? 301 : 0;
+            int ret = player == null ? (int)RetCode.RetErrInternal : player.IdCard == "" ? (int)RetCode.RetRealnameInvalidIdcard : player.Age < 18 ? (int)RetCode.RetRealnameTimeLimit : (int)RetCode.RetOk;
             Send(CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_TABLE_CREATE_ACK, new game_sanxiao_create_ack { RetCode = ret, GameSanxiaoType = type });
             if (ret != 0) return;
             player.Table?.Timer?.Dispose();
@@ -170,8 +170,8 @@ namespace Servers
         {
             Table t = player?.Table;
             Send(CS_CMD_ID.DEF_CMD_CS_GAME_TABLE_READY_ACK, null);
-            if (t == null || t.Stat != 0) return;
-            t.Stat = 1;
+            if (t == null || t.Stat != (int)GameTableStatus.Waitstart) return;
+            t.Stat = (int)GameTableStatus.Start;
             t.EndAt = DateTime.UtcNow.AddSeconds(server.GameSeconds);
             Player p = player;
             t.Timer = new Timer(_ => { lock (server) End(p, t); }, null, server.GameSeconds * 1000, Timeout.Infinite);
@@ -181,16 +181,16 @@ namespace Servers
         void Action(game_sanxiao_action_req req)
         {
             Table t = player?.Table;
-            if (t == null || t.Stat != 1)
+            if (t == null || t.Stat != (int)GameTableStatus.Start)
             {
-                Send(CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_ACTION_ACK, new game_sanxiao_action_ack { RetCode = 1 });
+                Send(CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_ACTION_ACK, new game_sanxiao_action_ack { RetCode = (int)RetCode.RetErrInternal });
                 return;
             }
             if (req.ActionType == (int)SanXiaoActionType.Refresh)
             {
                 if (player.Diamond < 10)
                 {
-                    Send(CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_ACTION_ACK, new game_sanxiao_action_ack { RetCode = 104 });
+                    Send(CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_ACTION_ACK, new game_sanxiao_action_ack { RetCode = (int)RetCode.RetAvatarMoneyLimit });
                     return;
                 }
                 player.Diamond -= 10;
@@ -210,8 +210,8 @@ namespace Servers
 
         void End(Player p, Table t)
         {
-            if (p.Table != t || t.Stat != 1) return;
-            t.Stat = 2;
+            if (p.Table != t || t.Stat != (int)GameTableStatus.Start) return;
+            t.Stat = (int)GameTableStatus.End;
             p.TotalScore += t.Score;
             Session s = p.Session;
             if (s == null || s.player != p) return;
@@ -250,7 +250,7 @@ namespace Servers
         void SendGame(int reEnter, bool initStart, int posCurrent)
         {
             Table t = player.Table;
-            long remain = t.Stat == 1 ? Math.Max(0, (long)(t.EndAt - DateTime.UtcNow).TotalSeconds) : t.Stat == 0 ? server.GameSeconds : 0;
+            long remain = t.Stat == (int)GameTableStatus.Start ? Math.Max(0, (long)(t.EndAt - DateTime.UtcNow).TotalSeconds) : t.Stat == (int)GameTableStatus.Waitstart ? server.GameSeconds : 0;
             Send(CS_CMD_ID.DEF_CMD_CS_GAME_SANXIAO_GAMEINFO_NTF, new sanxiao_gameinfo_ntf
             {
                 PosLeave = -1,
