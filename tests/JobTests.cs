@@ -50,8 +50,11 @@ public class JobTests : IClassFixture<Game>, IDisposable
     public void Dispose()
     {
         Application.platform = RuntimePlatform.LinuxPlayer;
-        if (GameObject.Find(Back)) Until(Lobby + "BtnTiaoZhan", 300, "click " + Back);
+        if (GameObject.Find(Back)) LeaveTable();
     }
+
+    /// <summary>Back from a table, up to the lobby.</summary>
+    static string LeaveTable() => Until(Lobby + "BtnTiaoZhan", 300, "click " + Back);
 
     static string Do(params string[] lines)
     {
@@ -201,7 +204,7 @@ public class JobTests : IClassFixture<Game>, IDisposable
         {
             string board = Until(Still, 600, "click " + Lobby + "BtnTiaoZhan");
             if (FindSwap(board) != null || tries == 5) return board;
-            Until(Lobby + "BtnTiaoZhan", 300, "click " + Back);
+            LeaveTable();
         }
     }
 
